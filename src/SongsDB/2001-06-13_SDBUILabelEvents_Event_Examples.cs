@@ -1,0 +1,65 @@
+using System;
+using System.Collections;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Runtime.InteropServices.ComTypes;
+
+namespace SongsDB
+{
+
+ /// <summary>
+ /// This sink implements no event methods and carries only a cookie, so nothing is forwarded
+ /// through it.
+ /// </summary>
+ [ClassInterface(ClassInterfaceType.None)]
+ [TypeLibType(TypeLibTypeFlags.FHidden)]
+ public sealed class ISDBUILabelEvents_SinkHelper : global::SongsDB.ISDBUILabelEvents
+ {
+  public int m_dwCookie;
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  internal ISDBUILabelEvents_SinkHelper()
+  {
+   m_dwCookie = 0;
+  }
+ }
+
+ /// <summary>
+ /// Only Init and the constructor exist here; with no add or remove methods, Init is never called,
+ /// and no connection point is opened.
+ /// </summary>
+ internal sealed class ISDBUILabelEvents_EventProvider : global::SongsDB.ISDBUILabelEvents_Event, IDisposable
+ {
+  private IConnectionPointContainer m_ConnectionPointContainer;
+
+  private ArrayList m_aEventSinkHelpers;
+
+  private IConnectionPoint m_ConnectionPoint;
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  private void Init()
+  {
+   IConnectionPoint connectionPoint = null;
+   global::System.Guid riid = new global::System.Guid(new byte[16]
+   {
+    238, 208, 33, 32, 63, 116, 194, 72, 154, 113,
+    34, 116, 217, 25, 164, 176
+   });
+   m_ConnectionPointContainer.FindConnectionPoint(ref riid, out connectionPoint);
+   m_ConnectionPoint = (IConnectionPoint)connectionPoint;
+   m_aEventSinkHelpers = new ArrayList();
+  }
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public ISDBUILabelEvents_EventProvider(object A_1)
+  {
+   m_ConnectionPointContainer = (IConnectionPointContainer)A_1;
+  }
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public void Dispose()
+  {
+   GC.SuppressFinalize(this);
+  }
+ }
+}

@@ -1,0 +1,413 @@
+using System;
+using System.Collections;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Runtime.InteropServices.ComTypes;
+using System.Threading;
+
+namespace SongsDB
+{
+
+ /// <summary>
+ /// Each sink is the COM object handed to Advise; it holds one handler and the cookie needed to
+ /// unadvise it. A single sink only ever has one of its four delegates set.
+ /// </summary>
+ [ClassInterface(ClassInterfaceType.None)]
+ [TypeLibType(TypeLibTypeFlags.FHidden)]
+ public sealed class ISDBUITreeListEvents_SinkHelper : global::SongsDB.ISDBUITreeListEvents
+ {
+  public global::SongsDB.ISDBUITreeListEvents_OnGetTextEventHandler m_OnGetTextDelegate;
+
+  public global::SongsDB.ISDBUITreeListEvents_OnFocusChangedEventHandler m_OnFocusChangedDelegate;
+
+  public global::SongsDB.ISDBUITreeListEvents_OnExpandingEventHandler m_OnExpandingDelegate;
+
+  public global::SongsDB.ISDBUITreeListEvents_OnCheckedEventHandler m_OnCheckedDelegate;
+
+  public int m_dwCookie;
+
+  /// <summary>
+  /// Returns null when no handler is attached, so the caller gets a null string rather than an
+  /// exception.
+  /// </summary>
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public string OnGetText(global::SongsDB.SDBUITreeListItem A_1, int A_2)
+  {
+   if (m_OnGetTextDelegate != null)
+   {
+    return m_OnGetTextDelegate(A_1, A_2);
+   }
+   return null;
+  }
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public void OnFocusChanged(global::SongsDB.SDBUITreeListItem A_1, int A_2)
+  {
+   if (m_OnFocusChangedDelegate != null)
+   {
+    m_OnFocusChangedDelegate(A_1, A_2);
+    return;
+   }
+  }
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public void OnExpanding(global::SongsDB.SDBUITreeListItem A_1)
+  {
+   if (m_OnExpandingDelegate != null)
+   {
+    m_OnExpandingDelegate(A_1);
+    return;
+   }
+  }
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public void OnChecked(global::SongsDB.SDBUITreeListItem A_1)
+  {
+   if (m_OnCheckedDelegate != null)
+   {
+    m_OnCheckedDelegate(A_1);
+    return;
+   }
+  }
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  internal ISDBUITreeListEvents_SinkHelper()
+  {
+   m_dwCookie = 0;
+   m_OnGetTextDelegate = null;
+   m_OnFocusChangedDelegate = null;
+   m_OnExpandingDelegate = null;
+   m_OnCheckedDelegate = null;
+  }
+ }
+
+ /// <summary>
+ /// Turns .NET event add and remove into COM connection-point Advise and Unadvise calls, with one
+ /// sink per attached handler.
+ /// </summary>
+ internal sealed class ISDBUITreeListEvents_EventProvider : global::SongsDB.ISDBUITreeListEvents_Event, IDisposable
+ {
+  private IConnectionPointContainer m_ConnectionPointContainer;
+
+  private ArrayList m_aEventSinkHelpers;
+
+  private IConnectionPoint m_ConnectionPoint;
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  private void Init()
+  {
+   // The connection point is looked up lazily on the first add, so a provider with no handlers
+   // never touches the container.
+   IConnectionPoint connectionPoint = null;
+   global::System.Guid riid = new global::System.Guid(new byte[16]
+   {
+    169, 249, 96, 236, 139, 194, 27, 76, 170, 207,
+    251, 247, 101, 118, 232, 143
+   });
+   // The interface id names the tree-list event interface on the container; the result is used
+   // without a null check, so a missing point fails at the first Advise.
+   m_ConnectionPointContainer.FindConnectionPoint(ref riid, out connectionPoint);
+   m_ConnectionPoint = (IConnectionPoint)connectionPoint;
+   // Sinks for all four events share this one list, which is why each remove checks only its own
+   // delegate field.
+   m_aEventSinkHelpers = new ArrayList();
+  }
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public void add_OnGetText(global::SongsDB.ISDBUITreeListEvents_OnGetTextEventHandler A_1)
+  {
+   // Lock on this instance so concurrent add and remove calls cannot race the lazy Init or the
+   // list and connection-point teardown.
+   Monitor.Enter(this);
+   try
+   {
+    if (m_ConnectionPoint == null)
+    {
+     Init();
+    }
+    global::SongsDB.ISDBUITreeListEvents_SinkHelper iSDBUITreeListEvents_SinkHelper = new global::SongsDB.ISDBUITreeListEvents_SinkHelper();
+    int cookie = 0;
+    // Advise comes before the handler is stored; if it throws, the sink is never added, and no
+    // handler is left registered.
+    m_ConnectionPoint.Advise(iSDBUITreeListEvents_SinkHelper, out cookie);
+    iSDBUITreeListEvents_SinkHelper.m_dwCookie = cookie;
+    iSDBUITreeListEvents_SinkHelper.m_OnGetTextDelegate = A_1;
+    m_aEventSinkHelpers.Add(iSDBUITreeListEvents_SinkHelper);
+   }
+   finally
+   {
+    Monitor.Exit(this);
+   }
+  }
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public void remove_OnGetText(global::SongsDB.ISDBUITreeListEvents_OnGetTextEventHandler A_1)
+  {
+   Monitor.Enter(this);
+   try
+   {
+    // A null list means nothing was ever added or the last sink already released the connection
+    // point.
+    if (m_aEventSinkHelpers == null)
+    {
+     return;
+    }
+    int count = m_aEventSinkHelpers.Count;
+    int index = 0;
+    if (0 >= count)
+    {
+     return;
+    }
+    global::SongsDB.ISDBUITreeListEvents_SinkHelper iSDBUITreeListEvents_SinkHelper;
+    while (true)
+    {
+     iSDBUITreeListEvents_SinkHelper = (global::SongsDB.ISDBUITreeListEvents_SinkHelper)m_aEventSinkHelpers[index];
+     // Only the first matching sink is removed, so a handler added twice needs two removes. A
+     // handler that was never added leaves everything unchanged.
+     if (iSDBUITreeListEvents_SinkHelper.m_OnGetTextDelegate != null && iSDBUITreeListEvents_SinkHelper.m_OnGetTextDelegate.Equals(A_1))
+     {
+      break;
+     }
+     index++;
+     if (index >= count)
+     {
+      return;
+     }
+    }
+    // The sink leaves the list before Unadvise, so if Unadvise throws the sink is still gone from
+    // the list.
+    m_aEventSinkHelpers.RemoveAt(index);
+    m_ConnectionPoint.Unadvise(iSDBUITreeListEvents_SinkHelper.m_dwCookie);
+    // count was read before RemoveAt, so 1 here means the list is now empty. Example: with one
+    // sink, count is 1, and the point is released and nulled so the next add runs Init again.
+    if (count <= 1)
+    {
+     Marshal.ReleaseComObject(m_ConnectionPoint);
+     m_ConnectionPoint = null;
+     m_aEventSinkHelpers = null;
+    }
+   }
+   finally
+   {
+    Monitor.Exit(this);
+   }
+  }
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public void add_OnFocusChanged(global::SongsDB.ISDBUITreeListEvents_OnFocusChangedEventHandler A_1)
+  {
+   Monitor.Enter(this);
+   try
+   {
+    if (m_ConnectionPoint == null)
+    {
+     Init();
+    }
+    global::SongsDB.ISDBUITreeListEvents_SinkHelper iSDBUITreeListEvents_SinkHelper = new global::SongsDB.ISDBUITreeListEvents_SinkHelper();
+    int cookie = 0;
+    m_ConnectionPoint.Advise(iSDBUITreeListEvents_SinkHelper, out cookie);
+    iSDBUITreeListEvents_SinkHelper.m_dwCookie = cookie;
+    iSDBUITreeListEvents_SinkHelper.m_OnFocusChangedDelegate = A_1;
+    m_aEventSinkHelpers.Add(iSDBUITreeListEvents_SinkHelper);
+   }
+   finally
+   {
+    Monitor.Exit(this);
+   }
+  }
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public void remove_OnFocusChanged(global::SongsDB.ISDBUITreeListEvents_OnFocusChangedEventHandler A_1)
+  {
+   Monitor.Enter(this);
+   try
+   {
+    if (m_aEventSinkHelpers == null)
+    {
+     return;
+    }
+    int count = m_aEventSinkHelpers.Count;
+    int index = 0;
+    if (0 >= count)
+    {
+     return;
+    }
+    global::SongsDB.ISDBUITreeListEvents_SinkHelper iSDBUITreeListEvents_SinkHelper;
+    while (true)
+    {
+     iSDBUITreeListEvents_SinkHelper = (global::SongsDB.ISDBUITreeListEvents_SinkHelper)m_aEventSinkHelpers[index];
+     if (iSDBUITreeListEvents_SinkHelper.m_OnFocusChangedDelegate != null && iSDBUITreeListEvents_SinkHelper.m_OnFocusChangedDelegate.Equals(A_1))
+     {
+      break;
+     }
+     index++;
+     if (index >= count)
+     {
+      return;
+     }
+    }
+    m_aEventSinkHelpers.RemoveAt(index);
+    m_ConnectionPoint.Unadvise(iSDBUITreeListEvents_SinkHelper.m_dwCookie);
+    if (count <= 1)
+    {
+     Marshal.ReleaseComObject(m_ConnectionPoint);
+     m_ConnectionPoint = null;
+     m_aEventSinkHelpers = null;
+    }
+   }
+   finally
+   {
+    Monitor.Exit(this);
+   }
+  }
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public void add_OnExpanding(global::SongsDB.ISDBUITreeListEvents_OnExpandingEventHandler A_1)
+  {
+   Monitor.Enter(this);
+   try
+   {
+    if (m_ConnectionPoint == null)
+    {
+     Init();
+    }
+    global::SongsDB.ISDBUITreeListEvents_SinkHelper iSDBUITreeListEvents_SinkHelper = new global::SongsDB.ISDBUITreeListEvents_SinkHelper();
+    int cookie = 0;
+    m_ConnectionPoint.Advise(iSDBUITreeListEvents_SinkHelper, out cookie);
+    iSDBUITreeListEvents_SinkHelper.m_dwCookie = cookie;
+    iSDBUITreeListEvents_SinkHelper.m_OnExpandingDelegate = A_1;
+    m_aEventSinkHelpers.Add(iSDBUITreeListEvents_SinkHelper);
+   }
+   finally
+   {
+    Monitor.Exit(this);
+   }
+  }
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public void remove_OnExpanding(global::SongsDB.ISDBUITreeListEvents_OnExpandingEventHandler A_1)
+  {
+   Monitor.Enter(this);
+   try
+   {
+    if (m_aEventSinkHelpers == null)
+    {
+     return;
+    }
+    int count = m_aEventSinkHelpers.Count;
+    int index = 0;
+    if (0 >= count)
+    {
+     return;
+    }
+    global::SongsDB.ISDBUITreeListEvents_SinkHelper iSDBUITreeListEvents_SinkHelper;
+    while (true)
+    {
+     iSDBUITreeListEvents_SinkHelper = (global::SongsDB.ISDBUITreeListEvents_SinkHelper)m_aEventSinkHelpers[index];
+     if (iSDBUITreeListEvents_SinkHelper.m_OnExpandingDelegate != null && iSDBUITreeListEvents_SinkHelper.m_OnExpandingDelegate.Equals(A_1))
+     {
+      break;
+     }
+     index++;
+     if (index >= count)
+     {
+      return;
+     }
+    }
+    m_aEventSinkHelpers.RemoveAt(index);
+    m_ConnectionPoint.Unadvise(iSDBUITreeListEvents_SinkHelper.m_dwCookie);
+    if (count <= 1)
+    {
+     Marshal.ReleaseComObject(m_ConnectionPoint);
+     m_ConnectionPoint = null;
+     m_aEventSinkHelpers = null;
+    }
+   }
+   finally
+   {
+    Monitor.Exit(this);
+   }
+  }
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public void add_OnChecked(global::SongsDB.ISDBUITreeListEvents_OnCheckedEventHandler A_1)
+  {
+   Monitor.Enter(this);
+   try
+   {
+    if (m_ConnectionPoint == null)
+    {
+     Init();
+    }
+    global::SongsDB.ISDBUITreeListEvents_SinkHelper iSDBUITreeListEvents_SinkHelper = new global::SongsDB.ISDBUITreeListEvents_SinkHelper();
+    int cookie = 0;
+    m_ConnectionPoint.Advise(iSDBUITreeListEvents_SinkHelper, out cookie);
+    iSDBUITreeListEvents_SinkHelper.m_dwCookie = cookie;
+    iSDBUITreeListEvents_SinkHelper.m_OnCheckedDelegate = A_1;
+    m_aEventSinkHelpers.Add(iSDBUITreeListEvents_SinkHelper);
+   }
+   finally
+   {
+    Monitor.Exit(this);
+   }
+  }
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public void remove_OnChecked(global::SongsDB.ISDBUITreeListEvents_OnCheckedEventHandler A_1)
+  {
+   Monitor.Enter(this);
+   try
+   {
+    if (m_aEventSinkHelpers == null)
+    {
+     return;
+    }
+    int count = m_aEventSinkHelpers.Count;
+    int index = 0;
+    if (0 >= count)
+    {
+     return;
+    }
+    global::SongsDB.ISDBUITreeListEvents_SinkHelper iSDBUITreeListEvents_SinkHelper;
+    while (true)
+    {
+     iSDBUITreeListEvents_SinkHelper = (global::SongsDB.ISDBUITreeListEvents_SinkHelper)m_aEventSinkHelpers[index];
+     if (iSDBUITreeListEvents_SinkHelper.m_OnCheckedDelegate != null && iSDBUITreeListEvents_SinkHelper.m_OnCheckedDelegate.Equals(A_1))
+     {
+      break;
+     }
+     index++;
+     if (index >= count)
+     {
+      return;
+     }
+    }
+    m_aEventSinkHelpers.RemoveAt(index);
+    m_ConnectionPoint.Unadvise(iSDBUITreeListEvents_SinkHelper.m_dwCookie);
+    if (count <= 1)
+    {
+     Marshal.ReleaseComObject(m_ConnectionPoint);
+     m_ConnectionPoint = null;
+     m_aEventSinkHelpers = null;
+    }
+   }
+   finally
+   {
+    Monitor.Exit(this);
+   }
+  }
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public ISDBUITreeListEvents_EventProvider(object A_1)
+  {
+   m_ConnectionPointContainer = (IConnectionPointContainer)A_1;
+  }
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public void Dispose()
+  {
+   // Only suppresses finalization; it neither unadvises sinks nor releases the connection point.
+   GC.SuppressFinalize(this);
+  }
+ }
+}
