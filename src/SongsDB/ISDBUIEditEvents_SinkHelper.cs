@@ -33,14 +33,14 @@ namespace SongsDB
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void OnKeyUp(object A_1, int A_2)
+        public void OnKeyUp(object A_1, int A_2, int A_3)
         {
             // The delegate is read into a local once, so a concurrent change of the field cannot
             // make the call use a null.
             ISDBUIEditEvents_OnKeyUpEventHandler handler = m_OnKeyUpDelegate;
             if (handler != null)
             {
-                handler(A_1, A_2);
+                handler(A_1, A_2, A_3);
                 return;
             }
         }

@@ -209,6 +209,8 @@ namespace SongsDB
         public virtual extern void Delete([In] int Index);
         [DispId(0xcc), MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void UpdateDB();
+        public virtual extern int Count { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern SDBAlbumArtItem this[int Index] { [MethodImpl(MethodImplOptions.InternalCall)] get; }
     }
 
     [Guid("DE84FCEF-2C39-4379-AAF9-6C4A24F546F7"), TypeLibType((short) 2), ClassInterface(ClassInterfaceType.None), ComImport]
@@ -220,6 +222,7 @@ namespace SongsDB
         /// </summary>
         [DispId(5), MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void UpdateDB();
+        public virtual extern int ID { [MethodImpl(MethodImplOptions.InternalCall)] get; }
     }
 
     [TypeLibType((short) 2), ComImport, ClassInterface(ClassInterfaceType.None), Guid("5191CAFF-A745-4FE5-A192-767CF809823D")]
@@ -236,6 +239,7 @@ namespace SongsDB
     {
         [MethodImpl(MethodImplOptions.InternalCall), DispId(5)]
         public virtual extern void UpdateDB();
+        public virtual extern int ID { [MethodImpl(MethodImplOptions.InternalCall)] get; }
     }
 
     [ComImport, ClassInterface(ClassInterfaceType.None), Guid("D3823CB6-635D-40B9-8744-E6621A13815A"), TypeLibType((short) 2)]

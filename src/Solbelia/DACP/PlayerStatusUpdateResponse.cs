@@ -73,7 +73,7 @@ namespace Solbelia.DACP{
     public PlayerStatusUpdateResponse(HttpListenerRequest request):base(request){
       LOG.Debug("constructor PlayerStatusUpdateResponse");
       
-      string ctrlIntId = request.QueryString["ctrl-int-id"];
+      string ctrlIntId = request.QueryString["revision-number"];
 
       int currentCtlIntId;
       int.TryParse(ctrlIntId, out currentCtlIntId);

@@ -261,7 +261,7 @@ namespace Solbelia.MonkeyTunes
                 ZeroconfService.NetService service = PairingServer.Services[key];
                 if (service != null)
                 {
-                    DACPPairingForm pairingRequest = new DACPPairingForm();
+                    MainForm pairingRequest = new MainForm();
                     if (pairingRequest.ShowDialog() == DialogResult.OK)
                     {
                         string guid = pairingRequest.GetPassCode();
@@ -1327,12 +1327,12 @@ namespace Solbelia.MonkeyTunes
                     if (filterId.StartsWith(BrowseType.Album.ToString()))
                     {
                         LOG.Info("GetAlbums Album browse");
-                        sql.AppendFormat("AND s.IDAlbum={0} ", 1);
+                        sql.AppendFormat("AND s.IDAlbum={0} ", Convert.ToInt32(filterId.Substring(BrowseType.Album.ToString().Length)));
                     }
                     else if (filterId.StartsWith(BrowseType.Artist.ToString()))
                     {
                         LOG.Info("GetAlbums Artist browse");
-                        sql.AppendFormat("AND s.IDArtist={0} ", 2);
+                        sql.AppendFormat("AND s.IDArtist={0} ", Convert.ToInt32(filterId.Substring(BrowseType.Artist.ToString().Length)));
                     }
                 }
                 else if (filterArtist != null)
@@ -1560,7 +1560,7 @@ namespace Solbelia.MonkeyTunes
             LOG.Info("SetPlaylist Triggered...");
             try
             {
-                int playlistId = DACPResponse.ConvertHexParameterToInt(request, "session-id");
+                int playlistId = DACPResponse.ConvertHexParameterToInt(request, "container-spec");
                 int song = DACPResponse.ConvertHexParameterToInt(request, "song-index");
                 switch (playlistId)
                 {
