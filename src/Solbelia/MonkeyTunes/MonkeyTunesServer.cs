@@ -1006,7 +1006,7 @@ namespace Solbelia.MonkeyTunes
 
                 // build the query
                 StringBuilder builder = new StringBuilder();
-                builder.Append("SELECT IDPlaylist, ISNULL(IDParent,-1) AS IDPARENT, ");
+                builder.Append("SELECT Playlists.IDPlaylist, ISNULL(Playlists.IDParent,-1) AS IDPARENT, ");
                 if (PairingDatabase.ShowParentPlaylists)
                 {
                     builder.Append(
