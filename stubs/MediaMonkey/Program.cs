@@ -10,7 +10,7 @@ namespace MediaMonkey
 {
     public static class Program
     {
-        private const string HELP = "play | pause | stop | next | previous | shuffle | repeat | click MENUITEM | expand NODE | focus NODE | show | quit";
+        private const string HELP = "play | pause | stop | next | previous | shuffle | repeat | click MENUITEM | expand NODE/PATH | focus NODE/PATH | show | quit";
 
         [STAThread]
         public static int Main(string[] args)

@@ -61,11 +61,16 @@ namespace MediaMonkey
         }
 
         /// <summary>
-        /// The node with the caption, anywhere in the tree, or null.
+        /// The node at the path of captions, such as MonkeyTunes/Remote, or null.
         /// </summary>
-        public TreeNode Find(string caption)
+        public TreeNode Find(string path)
         {
-            return root.Find(caption);
+            TreeNode node = root;
+            foreach (string caption in path.Split('/'))
+            {
+                node = node == null ? null : node.Children.Find(child => child.Caption == caption);
+            }
+            return node;
         }
     }
 
@@ -83,18 +88,6 @@ namespace MediaMonkey
         public string CustomData { get; set; }
         public bool HasChildren { get; set; }
 
-        public TreeNode Find(string caption)
-        {
-            foreach (TreeNode child in Children)
-            {
-                TreeNode found = child.Caption == caption ? child : child.Find(caption);
-                if (found != null)
-                {
-                    return found;
-                }
-            }
-            return null;
-        }
     }
 
     public class UI : SDBUI

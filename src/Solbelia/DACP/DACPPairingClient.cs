@@ -56,6 +56,10 @@ namespace Solbelia.DACP {
 		}
 
 		public void Start() {
+			// the passcode is told in the log: where no log is set up, on the console
+			if (!LogManager.GetRepository().Configured) {
+				log4net.Config.BasicConfigurator.Configure();
+			}
 			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
 			int port = ((IPEndPoint) probe.LocalEndpoint).Port;

@@ -216,6 +216,10 @@ namespace Solbelia.MonkeyTunes
 
         void BtnStartMMClick(object sender, EventArgs e)
         {
+            // the running player, by its COM name
+            server = new MonkeyTunesServer();
+            server.MediaMonkey = (SongsDB.SDBApplication) Microsoft.VisualBasic.Interaction.CreateObject("SongsDB.SDBApplication");
+            server.OnStartup();
         }
 		
 		void BtnStartPairingClientClick(object sender, EventArgs e)
