@@ -34,6 +34,7 @@ namespace MonkeyTunes.Tests
             // the settings, pairings and log go to a folder of the tests' own
             Directory.CreateDirectory(Folder);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Folder);
+            log4net.Config.BasicConfigurator.Configure(new log4net.Appender.DebugAppender { Layout = new log4net.Layout.SimpleLayout() });
         }
 
         public PlayerHost()
