@@ -1,9 +1,6 @@
 using System;
-using System.Globalization;
-using System.IO;
 using System.Net;
 using System.Reflection;
-using System.Text.RegularExpressions;
 using System.Threading;
 using log4net;
 using ZeroconfService;
@@ -19,8 +16,6 @@ namespace Solbelia.DACP {
 		private static readonly ILog LOG = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
 		public const int PORT = 3689;
-
-		private static readonly Regex SESSION_FREE = new Regex(@"^/(server-info|login)$");
 
 		private HttpListener listener;
 
@@ -128,7 +123,7 @@ namespace Solbelia.DACP {
 				int sessionId;
 				int.TryParse(request.QueryString["session-id"], out sessionId);
 				byte[] bytes = null;
-				if (!SESSION_FREE.IsMatch(path) && !Session.IsValid(sessionId)) {
+				if (path != "/server-info" && path != "/login" && !Session.IsValid(sessionId)) {
 					reply.StatusCode = 403;
 				} else if (path == "/server-info") {
 					bytes = DACPResponse.CreateDACPResponseBytes("msrv", bw => {
