@@ -97,10 +97,11 @@ namespace Solbelia.DACP {
 					byte[] reply = new byte[0];
 					if (context.Request.Url.AbsolutePath == "/pair"
 						&& PairingCode(Pair, PassCode) == context.Request.QueryString["pairingcode"]) {
-						reply = DACPResponse.CreateDACPResponseBytes("cmpa", DACPResponse.Join(new byte[][] {
-							DACPResponse.CreateDACPResponseBytes("cmpg", BitConverter.GetBytes(Solbelia.Core.Endian.ConvertUInt64(pairingGuid))),
-							DACPResponse.CreateDACPResponseBytes("cmpn", Encoding.UTF8.GetBytes(name)),
-							DACPResponse.CreateDACPResponseBytes("cmty", Encoding.UTF8.GetBytes("iPod")) }));
+						reply = DACPResponse.CreateDACPResponseBytes("cmpa", bw => {
+							DACPResponse.StreamLong(bw, "cmpg", pairingGuid);
+							DACPResponse.StreamString(bw, "cmpn", name);
+							DACPResponse.StreamString(bw, "cmty", "iPod");
+						});
 						LOG.InfoFormat("Pairing client {0} paired with {1}.", name, context.Request.QueryString["servicename"]);
 					} else {
 						context.Response.StatusCode = 404;

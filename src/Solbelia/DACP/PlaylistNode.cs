@@ -1,6 +1,3 @@
-using System.IO;
-using System.Text;
-
 namespace Solbelia.DACP {
 	/// <summary>
 	/// One playlist of a containers listing.
@@ -16,8 +13,7 @@ namespace Solbelia.DACP {
 		public int Meds;
 
 		public byte[] GetBytes() {
-			using (MemoryStream stream = new MemoryStream()) {
-				BinaryWriter bw = new BinaryWriter(stream, new UTF8Encoding(false));
+			return DACPResponse.CreateDACPResponseBytes("mlit", bw => {
 				DACPResponse.StreamInteger(bw, "miid", Miid);
 				DACPResponse.StreamLong(bw, "mper", Mper);
 				DACPResponse.StreamString(bw, "minm", Minm);
@@ -34,9 +30,7 @@ namespace Solbelia.DACP {
 				if (Meds != 0) {
 					DACPResponse.StreamInteger(bw, "meds", Meds);
 				}
-				bw.Flush();
-				return DACPResponse.CreateDACPResponseBytes("mlit", stream.ToArray());
-			}
+			});
 		}
 	}
 }

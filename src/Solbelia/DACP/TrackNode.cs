@@ -17,12 +17,7 @@ namespace Solbelia.DACP {
 		public string Minm;
 
 		public byte[] GetBytes() {
-			return DACPResponse.CreateDACPResponseBytes("mlit", Write());
-		}
-
-		private byte[] Write() {
-			using (System.IO.MemoryStream stream = new System.IO.MemoryStream()) {
-				System.IO.BinaryWriter bw = new System.IO.BinaryWriter(stream);
+			return DACPResponse.CreateDACPResponseBytes("mlit", bw => {
 				DACPResponse.StreamByte(bw, "mikd", 2);
 				DACPResponse.StreamInteger(bw, "miid", Miid);
 				DACPResponse.StreamLong(bw, "mper", (ulong) Miid);
@@ -37,9 +32,7 @@ namespace Solbelia.DACP {
 				DACPResponse.StreamShort(bw, "astn", (short) Astn);
 				DACPResponse.StreamByte(bw, "asur", Asur);
 				DACPResponse.StreamShort(bw, "asyr", (short) Asyr);
-				bw.Flush();
-				return stream.ToArray();
-			}
+			});
 		}
 	}
 }
