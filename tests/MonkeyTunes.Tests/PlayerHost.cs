@@ -65,23 +65,23 @@ namespace MonkeyTunes.Tests
         /// <summary>
         /// A request of the remote within its session.
         /// </summary>
-        public byte[] Remote(string path)
+        public byte[] Remote(string path, string userAgent = "Remote/1.0")
         {
-            return Get(path + (path.Contains("?") ? "&" : "?") + "session-id=" + SessionId);
+            return Get(path + (path.Contains("?") ? "&" : "?") + "session-id=" + SessionId, userAgent);
         }
 
-        public static byte[] Get(string path)
+        public static byte[] Get(string path, string userAgent = "Remote/1.0")
         {
             int status;
-            byte[] data = Get(path, out status);
+            byte[] data = Get(path, out status, userAgent);
             Assert.True(status == 200 || status == 204, path + " answered " + status);
             return data;
         }
 
-        public static byte[] Get(string path, out int status)
+        public static byte[] Get(string path, out int status, string userAgent = "Remote/1.0")
         {
             HttpWebRequest request = (HttpWebRequest) WebRequest.Create("http://127.0.0.1:" + DACPServer.PORT + path);
-            request.UserAgent = "Remote/1.0";
+            request.UserAgent = userAgent;
             request.Timeout = 20000;
             try
             {

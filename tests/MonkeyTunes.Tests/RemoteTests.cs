@@ -113,6 +113,18 @@ namespace MonkeyTunes.Tests
         }
 
         [Fact]
+        public void ITunesShuffleWithoutQueryQueuesAndListsTheWholeLibrary()
+        {
+            using (PlayerHost host = new PlayerHost())
+            {
+                host.Remote("/ctrl-int/1/cue?command=play&dacp.shufflestate=1", "iTunes-iPhone/1.0");
+                Assert.Equal(5, host.Player.CurrentPlaylist.Count);
+                Assert.True(host.Player.isPlaying && host.Player.isShuffle);
+                Assert.Equal(5, Dmap.Strings(host.Remote("/databases/1/items", "iTunes-iPhone/1.0"), "minm").Count);
+            }
+        }
+
+        [Fact]
         public void PlaybackControls()
         {
             using (PlayerHost host = new PlayerHost())

@@ -1989,12 +1989,8 @@ namespace Solbelia.MonkeyTunes
             }
             else
             {
-                // must be an iTunes shuffle request
-                if (fromiTunes)
-                {
-                    builder.Append(@"ORDER BY RND()");
-                }
-                else
+                // must be an iTunes shuffle request: the sort below orders it
+                if (!fromiTunes)
                 {
                     LOG.Warn("ERROR:  BuildTracksSQL() unable to build correct SQL for query = " +
                              tracksResponse.GetQuery());
