@@ -148,7 +148,8 @@ namespace SongsDB
   [MethodImpl(MethodImplOptions.NoInlining)]
   public void Dispose()
   {
-   // Suppresses finalization only; any sinks still advised stay connected.
+   // Unadvises the sinks still advised and lets the connection point go.
+   EventProviderCleanup.Release(this, ref m_ConnectionPoint, ref m_aEventSinkHelpers);
    GC.SuppressFinalize(this);
   }
  }

@@ -406,7 +406,8 @@ namespace SongsDB
   [MethodImpl(MethodImplOptions.NoInlining)]
   public void Dispose()
   {
-   // Only suppresses finalization; it neither unadvises sinks nor releases the connection point.
+   // Unadvises the sinks still advised and releases the connection point.
+   EventProviderCleanup.Release(this, ref m_ConnectionPoint, ref m_aEventSinkHelpers);
    GC.SuppressFinalize(this);
   }
  }

@@ -4,7 +4,7 @@ namespace SongsDB
     using System.Runtime.InteropServices.ComTypes;
 
     // The cleanup that the providers' Dispose() calls: every sink still advised is unadvised and the
-    // connection point is let go, so the next add starts again from Init().
+    // connection point is released, so the next add starts again from Init().
     internal static class EventProviderCleanup
     {
         internal static void Release(object provider, ref IConnectionPoint connectionPoint, ref ArrayList sinkHelpers)
@@ -18,6 +18,10 @@ namespace SongsDB
                     {
                         connectionPoint.Unadvise((int) sinkHelper.GetType().GetField("m_dwCookie").GetValue(sinkHelper));
                     }
+                }
+                if (connectionPoint != null && System.Runtime.InteropServices.Marshal.IsComObject(connectionPoint))
+                {
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(connectionPoint);
                 }
                 connectionPoint = null;
                 sinkHelpers = null;

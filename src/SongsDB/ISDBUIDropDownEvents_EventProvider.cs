@@ -205,8 +205,9 @@ namespace SongsDB
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Dispose()
 		{
-			// Runs the finalizer through reflection, then suppresses it.
-			typeof(object).GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this, null);
+			// Unadvises the sinks still advised and lets the connection point go, then suppresses
+			// the finalizer.
+			EventProviderCleanup.Release(this, ref m_ConnectionPoint, ref m_aEventSinkHelpers);
 			GC.SuppressFinalize(this);
 		}
 	}

@@ -167,8 +167,8 @@ namespace SongsDB
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Dispose()
 		{
-			// Only finalization is suppressed; live subscriptions stay advised until each handler
-			// is removed.
+			// Live subscriptions are unadvised and the connection point is released.
+			EventProviderCleanup.Release(this, ref m_ConnectionPoint, ref m_aEventSinkHelpers);
 			GC.SuppressFinalize(this);
 		}
 	}
@@ -309,6 +309,7 @@ namespace SongsDB
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Dispose()
 		{
+			EventProviderCleanup.Release(this, ref m_ConnectionPoint, ref m_aEventSinkHelpers);
 			GC.SuppressFinalize(this);
 		}
 	}

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using MediaMonkey;
 using SongsDB;
@@ -83,6 +85,20 @@ namespace MonkeyTunes.Tests
                 new Library(host.LibraryFile).Execute("DELETE FROM Songs WHERE IDSong = 9");
                 host.Plugin.RefreshCache();
             }
+        }
+
+        [Fact]
+        public void DisposedEventProviderNoLongerCallsItsHandler()
+        {
+            MenuItem source = new MenuItem();
+            ComEventInterfaceAttribute events = (ComEventInterfaceAttribute) typeof(ISDBUIButtonEvents_Event).GetCustomAttributes(typeof(ComEventInterfaceAttribute), false)[0];
+            ISDBUIButtonEvents_Event provider = (ISDBUIButtonEvents_Event) Activator.CreateInstance(events.EventProvider, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { source }, null);
+            int clicks = 0;
+            provider.add_OnClick(() => clicks++);
+            source.Raise<ISDBUIButtonEvents>(sink => sink.OnClick());
+            ((IDisposable) provider).Dispose();
+            source.Raise<ISDBUIButtonEvents>(sink => sink.OnClick());
+            Assert.Equal(1, clicks);
         }
 
         [Fact]
