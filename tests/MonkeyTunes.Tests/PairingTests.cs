@@ -15,7 +15,8 @@ namespace MonkeyTunes.Tests
     {
         private static NetService WaitForRemote(PlayerHost host, string name)
         {
-            for (int i = 0; i < 100 && !host.Plugin.PairingServer.Services.ContainsKey(name); i++)
+            // the node under MonkeyTunes comes after the service is known
+            for (int i = 0; i < 100 && ((MediaMonkey.Tree) host.Application.MainTree).Find("MonkeyTunes/" + name) == null; i++)
             {
                 Thread.Sleep(100);
             }
