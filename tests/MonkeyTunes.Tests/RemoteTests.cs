@@ -49,9 +49,15 @@ namespace MonkeyTunes.Tests
         {
             using (PlayerHost host = new PlayerHost())
             {
+                new Library(host.LibraryFile).Execute("INSERT INTO Playlists (IDPlaylist, IDParent, Title) VALUES (2, 1, 'Late')");
                 byte[] playlists = host.Remote("/databases/1/containers");
                 Assert.Contains("Evening", Dmap.Strings(playlists, "minm"));
                 Assert.Equal(new[] { "Blue in Green", "Sinnerman" }, Dmap.Strings(host.Remote("/databases/1/containers/1/items"), "minm"));
+
+                // the playlist that holds another is the folder, the one inside it a plain playlist
+                List<byte[]> items = Dmap.FindAll(playlists, "mlit");
+                Assert.NotEmpty(Dmap.FindAll(items.Single(item => Dmap.Strings(item, "minm").Contains("Evening")), "aeSP"));
+                Assert.Empty(Dmap.FindAll(items.Single(item => Dmap.Strings(item, "minm").Contains("Late")), "aeSP"));
             }
         }
 
@@ -72,6 +78,8 @@ namespace MonkeyTunes.Tests
         {
             using (PlayerHost host = new PlayerHost())
             {
+                // a page of the albums, index=A-B naming rows A to B, and then all of them
+                Assert.Equal(new[] { "Kind of Blue" }, Dmap.Strings(host.Remote("/databases/1/groups?group-type=albums&index=0-0"), "minm"));
                 byte[] albums = host.Remote("/databases/1/groups?group-type=albums&type=music");
                 Assert.Equal(new[] { "Kind of Blue", "Pastel Blues" }, Dmap.Strings(albums, "minm"));
                 Assert.Equal(new[] { "Miles Davis", "Nina Simone" }, Dmap.Strings(albums, "asaa"));

@@ -37,11 +37,10 @@ namespace Solbelia.DACP {
 				return;
 			}
 			NameValueCollection query = request.QueryString;
-			bool filtered = false;
 			foreach (string expression in new string[] { query["query"], query["filter"] }) {
 				if (expression != null) {
 					foreach (Match term in TERM.Matches(expression)) {
-						filtered |= AddTerm(term.Groups[1].Value, term.Groups[2].Value.Replace("\\", ""));
+						AddTerm(term.Groups[1].Value, term.Groups[2].Value.Replace("\\", ""));
 					}
 				}
 			}
@@ -52,9 +51,8 @@ namespace Solbelia.DACP {
 				}
 			}
 			foreach (string key in query.AllKeys) {
-				// group-type names the grouping of the reply, not a filter; type lists a whole
-				// media kind, which a query that filters narrows instead
-				if (key == null || key == "query" || key == "filter" || key == "edit-params" || key == "group-type" || (key == "type" && filtered)) {
+				// group-type names the grouping of the reply, not a filter
+				if (key == null || key == "query" || key == "filter" || key == "edit-params" || key == "group-type") {
 					continue;
 				}
 				queryParams.Add(key, query[key]);
@@ -98,30 +96,30 @@ namespace Solbelia.DACP {
 		public abstract byte[] GetBytes();
 
 		/// <summary>
-		/// Adds one query term under its normalised key; says whether it filters.
+		/// Adds one query term under its normalised key.
 		/// </summary>
-		private bool AddTerm(string field, string value) {
+		private void AddTerm(string field, string value) {
 			bool wildcard = value.StartsWith("*") || value.EndsWith("*");
 			value = value.Trim('*');
 			switch (field) {
 				case "com.apple.itunes.mediakind":
 				case "com.apple.itunes.extended-media-kind":
 				case "daap.songdatakind":
-					return false;
+					return;
 				case "dmap.itemname":
 					queryParams.Add("filter", value);
-					return true;
+					return;
 				case "dmap.itemid":
 				case "dmap.persistentid":
 					queryParams.Add("filter-id", ConvertHexToLong(value).ToString());
-					return true;
+					return;
 				case "daap.songalbumid":
 					queryParams.Add("filter-id", BrowseType.Album.ToString() + ConvertHexToLong(value));
-					return true;
+					return;
 				case "daap.songartistid":
 				case "daap.songalbumartistid":
 					queryParams.Add("filter-id", BrowseType.Artist.ToString() + ConvertHexToLong(value));
-					return true;
+					return;
 			}
 			if (wildcard) {
 				queryParams.Add("filter-x", value);
@@ -136,7 +134,6 @@ namespace Solbelia.DACP {
 			} else {
 				queryParams.Add(field, value);
 			}
-			return true;
 		}
 
 		private static long ConvertHexToLong(string value) {

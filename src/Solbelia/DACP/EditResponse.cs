@@ -20,10 +20,6 @@ namespace Solbelia.DACP {
 				PlaylistId = int.Parse(container.Groups[1].Value);
 			} else if (itemId != null) {
 				PlaylistId = int.Parse(itemId);
-				// a playlist to remove is named by its id
-				if (request.QueryString["action"] == "remove") {
-					QueryParams["com.apple.itunes.playlistname"] = itemId;
-				}
 			}
 		}
 

@@ -27,7 +27,7 @@ namespace Solbelia.MonkeyTunes
 		    try
 		    {
                 // attempt to get the COM control reference
-                Type type = Type.GetTypeFromProgID("Airfoil.Application");
+                Type type = Type.GetTypeFromProgID("Airfoil.Application", true);
 		    }
 		    catch (Exception e)
 		    {

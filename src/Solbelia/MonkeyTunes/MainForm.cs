@@ -224,8 +224,9 @@ namespace Solbelia.MonkeyTunes
 		
 		void BtnStartPairingClientClick(object sender, EventArgs e)
 		{
-		    // Each click replaces the reference with a new client, and close stops whichever
-		    // client the field then holds.
+		    // Each click stops the client started before and replaces it with a new one; close
+		    // stops whichever client the field then holds.
+		    CleanupResources();
 		    client = new DACPPairingClient("MonkeyTunes");
 		    client.Start();
 		}

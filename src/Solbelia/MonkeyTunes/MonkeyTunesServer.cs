@@ -405,7 +405,7 @@ namespace Solbelia.MonkeyTunes
             if (stopWatch.ElapsedMilliseconds > 3600000)
             {
                 RefreshCache();
-                stopWatch.Reset();
+                stopWatch.Restart();
             }
 
             DatabaseResponse response = new DatabaseResponse(request);
@@ -1039,7 +1039,7 @@ namespace Solbelia.MonkeyTunes
                         node.Minm = playlistName;
 
                         // is parent?
-                        if (Convert.ToInt32(iterator[1]) > 0)
+                        if (playlistCount > 0)
                         {
                             node.Aesp = 1; //has children so make enhanced
                             node.Mimc = 1; // has children so make them think its all songs
@@ -1112,12 +1112,10 @@ namespace Solbelia.MonkeyTunes
                 }
                 else
                 {
-                    if (cachedArtistsResponse == null)
+                    if (cachedArtistsResponse == null || responseUsed.IsIndexed)
                     {
                         sql.Append("SELECT s.Artist, min(s.IDArtist) AS ARTISTID, sum(s.SongLength) AS SONGLENGTH,count() AS TOTALSONGS ");
                         sql.Append("FROM Songs s, Artists a WHERE s.IDArtist=a.IDArtist AND s.Tracktype = 0 ");
-                        cachedArtistsResponse = artistResponse;
-                        cachedArtistsBrowseResponse = response;
                     }
                     else
                     {
@@ -1137,7 +1135,7 @@ namespace Solbelia.MonkeyTunes
 
                 if (responseUsed.IsIndexed)
                 {
-                    sql.AppendFormat("LIMIT {0} OFFSET {1}", responseUsed.EndIndex, responseUsed.StartIndex);
+                    sql.AppendFormat("LIMIT {0} OFFSET {1}", responseUsed.EndIndex - responseUsed.StartIndex + 1, responseUsed.StartIndex);
                 }
                 string Query = sql.ToString();
                 LOG.InfoFormat("GetArtists Query: {0}", Query);
@@ -1161,6 +1159,11 @@ namespace Solbelia.MonkeyTunes
                     }
                 }
                 iterator = null;
+                if (media == null && genreFilter == null && !responseUsed.IsIndexed)
+                {
+                    cachedArtistsResponse = artistResponse;
+                    cachedArtistsBrowseResponse = response;
+                }
             }
             catch (Exception e)
             {
@@ -1190,26 +1193,23 @@ namespace Solbelia.MonkeyTunes
                     sql.Append("AND ");
                     CreateFilterSql(sql, "s.VComposer='{0}' ", filter);
                 }
-                else
+                else if (cachedGenresResponse != null && !response.IsIndexed)
                 {
-                    if (cachedGenresResponse == null)
-                    {
-                        cachedGenresResponse = response;
-                    }
-                    else
-                    {
-                        LOG.Info("GetGenres Cache returning...");
-                        return cachedGenresResponse;
-                    }
+                    LOG.Info("GetGenres Cache returning...");
+                    return cachedGenresResponse;
                 }
                 sql.Append("GROUP BY s.GenreAll ORDER BY s.GenreAll ASC ");
                 
                 if (response.IsIndexed)
                 {
-                    sql.AppendFormat("LIMIT {0} OFFSET {1}", response.EndIndex, response.StartIndex);
+                    sql.AppendFormat("LIMIT {0} OFFSET {1}", response.EndIndex - response.StartIndex + 1, response.StartIndex);
                 }
                 string Query = sql.ToString();
                 FillBrowseResponse(response, Query, BrowseType.Genre);
+                if (filter == null && !response.IsIndexed)
+                {
+                    cachedGenresResponse = response;
+                }
 
             }
             catch (Exception ex)
@@ -1228,11 +1228,7 @@ namespace Solbelia.MonkeyTunes
             BrowseResponse response = new BrowseResponse(request);
             try
             {
-                if (cachedComposersResponse == null)
-                {
-                    cachedComposersResponse = response;
-                }
-                else
+                if (cachedComposersResponse != null && !response.IsIndexed)
                 {
                     LOG.Info("GetComposers Cache returning...");
                     return cachedComposersResponse;
@@ -1244,10 +1240,14 @@ namespace Solbelia.MonkeyTunes
                 sql.Append(@"GROUP BY s.Composer ORDER BY s.Composer ASC ");
                 if (response.IsIndexed)
                 {
-                    sql.AppendFormat(@" LIMIT {0} OFFSET {1}", response.EndIndex, response.StartIndex);
+                    sql.AppendFormat(@" LIMIT {0} OFFSET {1}", response.EndIndex - response.StartIndex + 1, response.StartIndex);
                 }
                 string Query = sql.ToString();
                 FillBrowseResponse(response, Query, BrowseType.Composer);
+                if (!response.IsIndexed)
+                {
+                    cachedComposersResponse = response;
+                }
             }
             catch (Exception ex)
             {
@@ -1305,6 +1305,7 @@ namespace Solbelia.MonkeyTunes
                 string[] media = response.QueryParams.GetValues("group-type");
                 string[] filterAlbum = response.QueryParams.GetValues("filter-album");
                 string filterId = response.QueryParams["filter-id"];
+                bool cacheResponse = false;
 
                 sql.Append("SELECT a.IDAlbum, s.Album, s.Artist, sum(s.SongLength) AS SONGLENGTH ");
                 sql.Append("FROM Songs s, Albums a ");
@@ -1350,11 +1351,11 @@ namespace Solbelia.MonkeyTunes
                     sql.Append("AND ");
                     CreateFilterSql(sql, "s.GenreAll like '%{0}%' ", filterGenre);
                 }
-                else
+                else if (!response.IsIndexed)
                 {
                     if (cachedAlbumsResponse == null)
                     {
-                        cachedAlbumsResponse = response;
+                        cacheResponse = true;
                     }
                     else
                     {
@@ -1366,7 +1367,7 @@ namespace Solbelia.MonkeyTunes
 
                 if (response.IsIndexed)
                 {
-                    sql.AppendFormat("LIMIT {0} OFFSET {1}", response.EndIndex, response.StartIndex);
+                    sql.AppendFormat("LIMIT {0} OFFSET {1}", response.EndIndex - response.StartIndex + 1, response.StartIndex);
                 }
                 string Query = sql.ToString();
                 LOG.InfoFormat("GetAlbums Query: {0}", Query);
@@ -1394,6 +1395,10 @@ namespace Solbelia.MonkeyTunes
                     }
                 }
                 iterator = null;
+                if (cacheResponse)
+                {
+                    cachedAlbumsResponse = response;
+                }
             }
             catch (Exception e)
             {
@@ -1569,7 +1574,7 @@ namespace Solbelia.MonkeyTunes
                     case PLAYLIST_MUSIC_ID:
                         break;
                     default:
-                        LOG.InfoFormat("SetPlaylist session-id = {0} song-index = {1}", playlistId, song);
+                        LOG.InfoFormat("SetPlaylist container-spec = {0} song-index = {1}", playlistId, song);
                         SDBPlaylist playlist = GetPlaylistById(playlistId);
                         if (playlist != null)
                         {
@@ -1733,7 +1738,7 @@ namespace Solbelia.MonkeyTunes
             EditResponse response = new EditResponse(request);
             try
             {
-                int playlistId = Convert.ToInt32(response.QueryParams["com.apple.itunes.playlistname"]);
+                int playlistId = response.PlaylistId;
                 LOG.InfoFormat("PlaylistRemove() received request by client to remove playlist ID = {0}", playlistId);
                 SDBPlaylist playlist = MediaMonkey.PlaylistByID[playlistId];
                 playlist.Delete();
@@ -1904,12 +1909,10 @@ namespace Solbelia.MonkeyTunes
                 queryKey = allKeys[i];
                 property = tracksResponse.QueryParams.GetValues(queryKey);
                 bool keyHandled = true;
-                bool typeHandled = false;
                 switch (queryKey)
                 {
                     case "type":
                         string typeValue = tracksResponse.QueryParams[queryKey];
-                        builder.Remove(0, builder.Length);
                         if (typeValue.Contains(@"music"))
                         {
                             builder.AppendFormat(@"AND s.Tracktype = 0 ", typeValue);
@@ -1918,9 +1921,7 @@ namespace Solbelia.MonkeyTunes
                         {
                             builder.AppendFormat(@"AND s.Tracktype <> 0 ", typeValue);
                         }
-                        builder.Append(" AND ");
                         shuffle = false;
-                        typeHandled = true;
                         break;
                     case "group-type":
                         // Only return Music tracks for music files
@@ -1930,7 +1931,7 @@ namespace Solbelia.MonkeyTunes
                             builder.Append(@" AND ");
                         }
                         builder.AppendFormat(
-                            @"WHERE s.Tracktype = {0} GROUP BY s.Composer ORDER BY s.Composer ASC", property);
+                            @"WHERE s.Tracktype = {0} GROUP BY s.Composer ORDER BY s.Composer ASC", Convert.ToInt32(property[0]));
                         shuffle = true;
                         break;
                     case "filter":
@@ -1953,7 +1954,7 @@ namespace Solbelia.MonkeyTunes
                         shuffle = false;
                         break;
                     case "filter-id":
-                        builder.AppendFormat(@"WHERE s.IDSong = {0}", property);
+                        builder.AppendFormat(@"WHERE s.IDSong = {0}", Convert.ToInt32(property[0]));
                         shuffle = false;
                         break;
                     default:
@@ -1961,10 +1962,6 @@ namespace Solbelia.MonkeyTunes
                         break;
                 }
 
-                if (typeHandled)
-                {
-                    break;
-                }
                 if (!keyHandled)
                 {
                     continue;
@@ -2026,7 +2023,7 @@ namespace Solbelia.MonkeyTunes
             // if its indexed we only want a certain amount of results back
             if (tracksResponse.IsIndexed)
             {
-                builder.AppendFormat(" LIMIT {0} OFFSET {1}", tracksResponse.EndIndex, tracksResponse.StartIndex);
+                builder.AppendFormat(" LIMIT {0} OFFSET {1}", tracksResponse.EndIndex - tracksResponse.StartIndex + 1, tracksResponse.StartIndex);
             }
 
             string Query = builder.ToString();
