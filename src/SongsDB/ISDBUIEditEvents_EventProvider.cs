@@ -1,7 +1,6 @@
 using System;
 using System.Runtime;
 using System.Runtime.InteropServices;
-using System.Reflection;
 using System.Threading;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices.ComTypes;
