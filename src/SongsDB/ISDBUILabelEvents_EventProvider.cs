@@ -8,23 +8,6 @@ namespace SongsDB
 {
 
  /// <summary>
- /// This sink implements no event methods and carries only a cookie, so nothing is forwarded
- /// through it.
- /// </summary>
- [ClassInterface(ClassInterfaceType.None)]
- [TypeLibType(TypeLibTypeFlags.FHidden)]
- public sealed class ISDBUILabelEvents_SinkHelper : global::SongsDB.ISDBUILabelEvents
- {
-  public int m_dwCookie;
-
-  [MethodImpl(MethodImplOptions.NoInlining)]
-  internal ISDBUILabelEvents_SinkHelper()
-  {
-   m_dwCookie = 0;
-  }
- }
-
- /// <summary>
  /// Only Init and the constructor exist here; with no add or remove methods, Init is never called,
  /// and no connection point is opened.
  /// </summary>

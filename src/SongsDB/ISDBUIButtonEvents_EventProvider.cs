@@ -9,36 +9,6 @@ namespace SongsDB
 {
 
  /// <summary>
- /// Forwards the button's OnClick to the stored handler; the call does nothing when no handler is
- /// set.
- /// </summary>
- [ClassInterface(ClassInterfaceType.None)]
- [TypeLibType(TypeLibTypeFlags.FHidden)]
- public sealed class ISDBUIButtonEvents_SinkHelper : global::SongsDB.ISDBUIButtonEvents
- {
-  public global::SongsDB.ISDBUIButtonEvents_OnClickEventHandler m_OnClickDelegate;
-
-  public int m_dwCookie;
-
-  [MethodImpl(MethodImplOptions.NoInlining)]
-  public void OnClick()
-  {
-   if (m_OnClickDelegate != null)
-   {
-    m_OnClickDelegate();
-    return;
-   }
-  }
-
-  [MethodImpl(MethodImplOptions.NoInlining)]
-  internal ISDBUIButtonEvents_SinkHelper()
-  {
-   m_dwCookie = 0;
-   m_OnClickDelegate = null;
-  }
- }
-
- /// <summary>
  /// Same lazy Advise and Unadvise scheme as the tree-list provider, for the single OnClick event.
  /// </summary>
  internal sealed class ISDBUIButtonEvents_EventProvider : global::SongsDB.ISDBUIButtonEvents_Event, IDisposable
