@@ -29,7 +29,7 @@ namespace SongsDB {
 			// removed, because remove clears m_ConnectionPoint then. If the lookup throws, the
 			// calling add's finally still releases the lock.
 			m_ConnectionPointContainer.FindConnectionPoint(ref g, out pCPT);
-			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint) pCPT;
+			m_ConnectionPoint = pCPT;
 			// The list is created together with the connection point and cleared together with it
 			// in remove. A null list therefore means no connection is held.
 			m_aEventSinkHelpers = new System.Collections.ArrayList();

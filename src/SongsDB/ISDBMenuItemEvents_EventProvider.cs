@@ -37,10 +37,9 @@ internal sealed partial class ISDBMenuItemEvents_EventProvider : ISDBMenuItemEve
   public event ISDBMenuItemEvents_OnClickEventHandler OnClick {
     [MethodImpl(MethodImplOptions.NoInlining)]
     add {
-      System.Object obj = null;
       // Locks on this instance, so adds and removes from different threads cannot interleave with
       // Init or with the list of sink helpers.
-      Monitor.Enter(obj = this);
+      Monitor.Enter(this);
       try {
         if (m_ConnectionPoint == null) {
           Init();
@@ -61,14 +60,13 @@ internal sealed partial class ISDBMenuItemEvents_EventProvider : ISDBMenuItemEve
         m_aEventSinkHelpers.Add(ISDBMenuItemEvents_SinkHelper);
       }
       finally {
-        Monitor.Exit(obj);
+        Monitor.Exit(this);
       }
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     remove {
-      System.Object obj=null;
-      Monitor.Enter(obj = this);
+      Monitor.Enter(this);
       try {
         if (m_aEventSinkHelpers != null) {
           int count = m_aEventSinkHelpers.Count;
@@ -94,7 +92,7 @@ internal sealed partial class ISDBMenuItemEvents_EventProvider : ISDBMenuItemEve
         }
       }
       finally {
-        Monitor.Exit(obj);
+        Monitor.Exit(this);
       }
     }
   }

@@ -62,9 +62,8 @@ namespace SongsDB
                     if (this.m_ConnectionPoint == null)
                         this.Init();
                     ISDBTimerEvents_SinkHelper sinkHelper = new ISDBTimerEvents_SinkHelper();
-                    object pUnkSink = sinkHelper;
                     int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise(pUnkSink, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
                     sinkHelper.m_dwCookie = pdwCookie;
                     sinkHelper.m_OnTimerDelegate = value;
                     this.m_aEventSinkHelpers.Add(sinkHelper);

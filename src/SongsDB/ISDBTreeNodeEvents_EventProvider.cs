@@ -39,7 +39,7 @@ namespace SongsDB
             // connection point.
             Guid g = new Guid(new byte[] { 123, 131, 20, 65, 140, 27, 233, 67, 145, 133, 163, 188, 123, 164, 7, 66 });
             m_ConnectionPointContainer.FindConnectionPoint(ref g, out pCP);
-            m_ConnectionPoint = (IConnectionPoint)pCP;
+            m_ConnectionPoint = pCP;
             // Created here and not in the constructor, so the list exists exactly when a
             // connection point is held.
             m_aEventSinkHelpers = new ArrayList();

@@ -42,7 +42,7 @@ namespace SongsDB
 			});
 			// Init has no caller in this class, so the connection point is never looked up here.
 			m_ConnectionPointContainer.FindConnectionPoint(ref riid, out pCP);
-			m_ConnectionPoint = (IConnectionPoint)pCP;
+			m_ConnectionPoint = pCP;
 			m_aEventSinkHelpers = new ArrayList();
 		}
 

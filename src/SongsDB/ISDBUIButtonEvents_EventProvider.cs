@@ -31,7 +31,7 @@ namespace SongsDB
    // The connection point for the button event interface; it is fetched on the first add and again
    // after the last handler is removed.
    m_ConnectionPointContainer.FindConnectionPoint(ref riid, out connectionPoint);
-   m_ConnectionPoint = (IConnectionPoint)connectionPoint;
+   m_ConnectionPoint = connectionPoint;
    m_aEventSinkHelpers = new ArrayList();
   }
 

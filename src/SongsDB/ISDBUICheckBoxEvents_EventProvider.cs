@@ -19,7 +19,7 @@ namespace SongsDB {
 			// Interface ID of the check box events source interface.
 			Guid tmp_uuid = new Guid(new Byte[] { 0x92, 0x2e, 0x54, 0x77, 0xc7, 0xa4, 0x9d, 0x4e, 0xba, 0xc6, 0x27, 0xbf, 0xed, 0xff, 0x50, 0x66 });
 			m_ConnectionPointContainer.FindConnectionPoint(ref tmp_uuid, out tmp_ConnectionPoint);
-			m_ConnectionPoint = (IConnectionPoint) tmp_ConnectionPoint;
+			m_ConnectionPoint = tmp_ConnectionPoint;
 			m_aEventSinkHelpers = new ArrayList();
 			return;
 		}

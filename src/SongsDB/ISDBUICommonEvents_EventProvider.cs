@@ -68,12 +68,11 @@ namespace SongsDB
                     // Each handler gets its own sink object and its own Advise call. The source
                     // therefore holds one connection per handler rather than one shared sink.
                     ISDBUICommonEvents_SinkHelper sinkHelper = new ISDBUICommonEvents_SinkHelper();
-                    object pUnkSink = sinkHelper;
                     int pdwCookie = 0;
                     // The source calls back into this sink for every event on the interface. Only
                     // the delegate set below is non-null, so the other callbacks on this helper do
                     // nothing.
-                    this.m_ConnectionPoint.Advise(pUnkSink, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
                     // The cookie returned by Advise is the only handle Unadvise accepts later, so
                     // it must be stored on the helper that owns the connection.
                     sinkHelper.m_dwCookie = pdwCookie;
@@ -151,9 +150,8 @@ namespace SongsDB
                     if (this.m_ConnectionPoint == null)
                         this.Init();
                     ISDBUICommonEvents_SinkHelper sinkHelper = new ISDBUICommonEvents_SinkHelper();
-                    object pUnkSink = sinkHelper;
                     int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise(pUnkSink, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
                     sinkHelper.m_dwCookie = pdwCookie;
                     sinkHelper.m_OnClickDelegate = value;
                     this.m_aEventSinkHelpers.Add(sinkHelper);
@@ -212,9 +210,8 @@ namespace SongsDB
                     if (this.m_ConnectionPoint == null)
                         this.Init();
                     ISDBUICommonEvents_SinkHelper sinkHelper = new ISDBUICommonEvents_SinkHelper();
-                    object pUnkSink = sinkHelper;
                     int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise(pUnkSink, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
                     sinkHelper.m_dwCookie = pdwCookie;
                     sinkHelper.m_OnDblClickDelegate = value;
                     this.m_aEventSinkHelpers.Add(sinkHelper);
@@ -273,9 +270,8 @@ namespace SongsDB
                     if (this.m_ConnectionPoint == null)
                         this.Init();
                     ISDBUICommonEvents_SinkHelper sinkHelper = new ISDBUICommonEvents_SinkHelper();
-                    object pUnkSink = sinkHelper;
                     int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise(pUnkSink, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
                     sinkHelper.m_dwCookie = pdwCookie;
                     sinkHelper.m_OnEnterDelegate = value;
                     this.m_aEventSinkHelpers.Add(sinkHelper);
@@ -334,9 +330,8 @@ namespace SongsDB
                     if (this.m_ConnectionPoint == null)
                         this.Init();
                     ISDBUICommonEvents_SinkHelper sinkHelper = new ISDBUICommonEvents_SinkHelper();
-                    object pUnkSink = sinkHelper;
                     int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise(pUnkSink, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
                     sinkHelper.m_dwCookie = pdwCookie;
                     sinkHelper.m_OnExitDelegate = value;
                     this.m_aEventSinkHelpers.Add(sinkHelper);
@@ -395,9 +390,8 @@ namespace SongsDB
                     if (this.m_ConnectionPoint == null)
                         this.Init();
                     ISDBUICommonEvents_SinkHelper sinkHelper = new ISDBUICommonEvents_SinkHelper();
-                    object pUnkSink = sinkHelper;
                     int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise(pUnkSink, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
                     sinkHelper.m_dwCookie = pdwCookie;
                     sinkHelper.m_OnMouseDownDelegate = value;
                     this.m_aEventSinkHelpers.Add(sinkHelper);
@@ -456,9 +450,8 @@ namespace SongsDB
                     if (this.m_ConnectionPoint == null)
                         this.Init();
                     ISDBUICommonEvents_SinkHelper sinkHelper = new ISDBUICommonEvents_SinkHelper();
-                    object pUnkSink = sinkHelper;
                     int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise(pUnkSink, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
                     sinkHelper.m_dwCookie = pdwCookie;
                     sinkHelper.m_OnMouseMoveDelegate = value;
                     this.m_aEventSinkHelpers.Add(sinkHelper);
@@ -517,9 +510,8 @@ namespace SongsDB
                     if (this.m_ConnectionPoint == null)
                         this.Init();
                     ISDBUICommonEvents_SinkHelper sinkHelper = new ISDBUICommonEvents_SinkHelper();
-                    object pUnkSink = sinkHelper;
                     int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise(pUnkSink, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
                     sinkHelper.m_dwCookie = pdwCookie;
                     sinkHelper.m_OnMouseUpDelegate = value;
                     this.m_aEventSinkHelpers.Add(sinkHelper);
@@ -578,9 +570,8 @@ namespace SongsDB
                     if (this.m_ConnectionPoint == null)
                         this.Init();
                     ISDBUICommonEvents_SinkHelper sinkHelper = new ISDBUICommonEvents_SinkHelper();
-                    object pUnkSink = sinkHelper;
                     int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise(pUnkSink, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
                     sinkHelper.m_dwCookie = pdwCookie;
                     sinkHelper.m_OnKeyDownDelegate = value;
                     this.m_aEventSinkHelpers.Add(sinkHelper);
@@ -639,9 +630,8 @@ namespace SongsDB
                     if (this.m_ConnectionPoint == null)
                         this.Init();
                     ISDBUICommonEvents_SinkHelper sinkHelper = new ISDBUICommonEvents_SinkHelper();
-                    object pUnkSink = sinkHelper;
                     int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise(pUnkSink, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
                     sinkHelper.m_dwCookie = pdwCookie;
                     sinkHelper.m_OnKeyUpDelegate = value;
                     this.m_aEventSinkHelpers.Add(sinkHelper);
@@ -700,9 +690,8 @@ namespace SongsDB
                     if (this.m_ConnectionPoint == null)
                         this.Init();
                     ISDBUICommonEvents_SinkHelper sinkHelper = new ISDBUICommonEvents_SinkHelper();
-                    object pUnkSink = sinkHelper;
                     int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise(pUnkSink, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
                     sinkHelper.m_dwCookie = pdwCookie;
                     sinkHelper.m_OnKeyPressDelegate = value;
                     this.m_aEventSinkHelpers.Add(sinkHelper);

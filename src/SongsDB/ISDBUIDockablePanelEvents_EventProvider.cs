@@ -17,7 +17,7 @@ namespace SongsDB {
 			// implements.
 			Guid tmp_uuid = new Guid(new Byte[] { 0xa3, 0x8f, 0x7e, 0x46, 0x2c, 0xaa, 0x28, 0x48, 0xa8, 0xb9, 0x5a, 0xfe, 0x6c, 0x35, 0x1e, 0x22 });
 			m_ConnectionPointContainer.FindConnectionPoint(ref tmp_uuid, out tmp_ConnectionPoint);
-			m_ConnectionPoint = (IConnectionPoint) tmp_ConnectionPoint;
+			m_ConnectionPoint = tmp_ConnectionPoint;
 			m_aEventSinkHelpers = new ArrayList();
 			return;
 		}
@@ -31,10 +31,10 @@ namespace SongsDB {
 				}
 				
 				ISDBUIDockablePanelEvents_SinkHelper tmp_EventSink = new ISDBUIDockablePanelEvents_SinkHelper();
-				m_ConnectionPoint.Advise((Object) tmp_EventSink, out tmp_dwCookie);
+				m_ConnectionPoint.Advise(tmp_EventSink, out tmp_dwCookie);
 				tmp_EventSink.m_dwCookie = tmp_dwCookie;
 				tmp_EventSink.m_OnCloseDelegate = A_1;
-				m_aEventSinkHelpers.Add((Object) tmp_EventSink);
+				m_aEventSinkHelpers.Add(tmp_EventSink);
 			}
 			finally {
 				Monitor.Exit(this);
@@ -62,7 +62,7 @@ namespace SongsDB {
 									// left. Releasing the connection point here forces the next
 									// add to call Init.
 									if (tmp_Count == 1) {
-										Marshal.ReleaseComObject((Object) m_ConnectionPoint);
+										Marshal.ReleaseComObject(m_ConnectionPoint);
 										m_ConnectionPoint = null;
 										m_aEventSinkHelpers = null;
 									}
@@ -89,10 +89,10 @@ namespace SongsDB {
 				}
 				
 				ISDBUIDockablePanelEvents_SinkHelper tmp_EventSink = new ISDBUIDockablePanelEvents_SinkHelper();
-				m_ConnectionPoint.Advise((Object) tmp_EventSink, out tmp_dwCookie);
+				m_ConnectionPoint.Advise(tmp_EventSink, out tmp_dwCookie);
 				tmp_EventSink.m_dwCookie = tmp_dwCookie;
 				tmp_EventSink.m_OnDockChangedDelegate = A_1;
-				m_aEventSinkHelpers.Add((Object) tmp_EventSink);
+				m_aEventSinkHelpers.Add(tmp_EventSink);
 			}
 			finally {
 				Monitor.Exit(this);
@@ -117,7 +117,7 @@ namespace SongsDB {
 									m_aEventSinkHelpers.RemoveAt(tmp_i);
 									m_ConnectionPoint.Unadvise(tmp_SinkHelper.m_dwCookie);
 									if (tmp_Count == 1) {
-										Marshal.ReleaseComObject((Object) m_ConnectionPoint);
+										Marshal.ReleaseComObject(m_ConnectionPoint);
 										m_ConnectionPoint = null;
 										m_aEventSinkHelpers = null;
 									}

@@ -45,7 +45,7 @@ namespace SongsDB
 			// Finding the connection point is deferred to the first subscription, so a provider
 			// with no handlers never touches the host's connection points.
 			m_ConnectionPointContainer.FindConnectionPoint(ref riid, out pCP);
-			m_ConnectionPoint = (IConnectionPoint)pCP;
+			m_ConnectionPoint = pCP;
 			// The list is created together with the connection point and cleared together with it,
 			// so a null list means no connection point is held.
 			m_aEventSinkHelpers = new ArrayList();

@@ -16,7 +16,7 @@ namespace SongsDB {
 			// Interface ID of the form events source interface, which the sink helper implements.
 			Guid tmp_uuid = new Guid(new Byte[] { 0x42, 0x7e, 0x69, 0xa3, 0x3e, 0x80, 0xad, 0x43, 0xa1, 0x95, 0x6d, 0xa9, 0x16, 0x42, 0x76, 0x74 });
 			m_ConnectionPointContainer.FindConnectionPoint(ref tmp_uuid, out tmp_ConnectionPoint);
-			m_ConnectionPoint = (IConnectionPoint) tmp_ConnectionPoint;
+			m_ConnectionPoint = tmp_ConnectionPoint;
 			m_aEventSinkHelpers = new ArrayList();
 			return;
 		}
@@ -30,10 +30,10 @@ namespace SongsDB {
 				}
 				
 				ISDBUIFormEvents_SinkHelper tmp_EventSink = new ISDBUIFormEvents_SinkHelper();
-				m_ConnectionPoint.Advise((Object) tmp_EventSink, out tmp_dwCookie);
+				m_ConnectionPoint.Advise(tmp_EventSink, out tmp_dwCookie);
 				tmp_EventSink.m_dwCookie = tmp_dwCookie;
 				tmp_EventSink.m_OnCloseDelegate = A_1;
-				m_aEventSinkHelpers.Add((Object) tmp_EventSink);
+				m_aEventSinkHelpers.Add(tmp_EventSink);
 			}
 			finally {
 				Monitor.Exit(this);
@@ -61,7 +61,7 @@ namespace SongsDB {
 									// empty. The connection point is then released and will be
 									// looked up again on the next add.
 									if (tmp_Count == 1) {
-										Marshal.ReleaseComObject((Object) m_ConnectionPoint);
+										Marshal.ReleaseComObject(m_ConnectionPoint);
 										m_ConnectionPoint = null;
 										m_aEventSinkHelpers = null;
 									}

@@ -19,7 +19,7 @@ namespace SongsDB {
 			// Interface ID of the group box events source interface.
 			Guid tmp_uuid = new Guid(new Byte[] { 0xdb, 0x33, 0x3b, 0xdc, 0xb4, 0x6e, 0x72, 0x45, 0xb7, 0x8d, 0xf3, 0xa7, 0xde, 0x19, 0xda, 0x13 });
 			m_ConnectionPointContainer.FindConnectionPoint(ref tmp_uuid, out tmp_ConnectionPoint);
-			m_ConnectionPoint = (IConnectionPoint) tmp_ConnectionPoint;
+			m_ConnectionPoint = tmp_ConnectionPoint;
 			m_aEventSinkHelpers = new ArrayList();
 			return;
 		}

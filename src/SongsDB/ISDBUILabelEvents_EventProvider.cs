@@ -29,7 +29,7 @@ namespace SongsDB
     34, 116, 217, 25, 164, 176
    });
    m_ConnectionPointContainer.FindConnectionPoint(ref riid, out connectionPoint);
-   m_ConnectionPoint = (IConnectionPoint)connectionPoint;
+   m_ConnectionPoint = connectionPoint;
    m_aEventSinkHelpers = new ArrayList();
   }
 

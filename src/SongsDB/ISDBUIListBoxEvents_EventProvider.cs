@@ -43,7 +43,7 @@ namespace SongsDB
 			});
 			// Deferred until the first subscription.
 			m_ConnectionPointContainer.FindConnectionPoint(ref riid, out pCP);
-			m_ConnectionPoint = (IConnectionPoint)pCP;
+			m_ConnectionPoint = pCP;
 			m_aEventSinkHelpers = new ArrayList();
 		}
 

@@ -40,7 +40,7 @@ namespace SongsDB
 			// The Guid names the event interface whose connection point is wanted; if the
 			// container has none, the out value stays null and the Advise call in add fails.
 			this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out connectionPoint);
-			this.m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)connectionPoint;
+			this.m_ConnectionPoint = connectionPoint;
 			this.m_aEventSinkHelpers = new System.Collections.ArrayList();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]

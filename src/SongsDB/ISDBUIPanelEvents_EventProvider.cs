@@ -19,7 +19,7 @@ namespace SongsDB {
 			// Interface ID of the panel events source interface.
 			Guid tmp_uuid = new Guid(new Byte[] { 0x3e, 0x28, 0x77, 0x7b, 0x67, 0x8d, 0x45, 0x43, 0x8d, 0xd4, 0x52, 0xa8, 0x5f, 0xbc, 0xa7, 0x7d });
 			m_ConnectionPointContainer.FindConnectionPoint(ref tmp_uuid, out tmp_ConnectionPoint);
-			m_ConnectionPoint = (IConnectionPoint) tmp_ConnectionPoint;
+			m_ConnectionPoint = tmp_ConnectionPoint;
 			m_aEventSinkHelpers = new ArrayList();
 			return;
 		}

@@ -35,7 +35,7 @@ namespace SongsDB
             // Interface id of the radio button event source interface.
             Guid g = new Guid(new byte[] { 16, 93, 209, 223, 203, 21, 103, 79, 165, 59, 47, 86, 99, 84, 169, 59 });
             m_ConnectionPointContainer.FindConnectionPoint(ref g, out pCP);
-            m_ConnectionPoint = (IConnectionPoint)pCP;
+            m_ConnectionPoint = pCP;
             m_aEventSinkHelpers = new ArrayList();
         }
         

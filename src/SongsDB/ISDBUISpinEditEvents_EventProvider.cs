@@ -22,7 +22,7 @@ namespace SongsDB {
 			// will not accept the sink.
 			Guid tmp_uuid = new Guid(new Byte[] { 0xf3, 0x08, 0xe6, 0xfa, 0xc5, 0x9c, 0x5a, 0x4a, 0x9c, 0x9f, 0x5e, 0x4c, 0x8b, 0x63, 0xa6, 0x4e });
 			m_ConnectionPointContainer.FindConnectionPoint(ref tmp_uuid, out tmp_ConnectionPoint);
-			m_ConnectionPoint = (IConnectionPoint) tmp_ConnectionPoint;
+			m_ConnectionPoint = tmp_ConnectionPoint;
 			m_aEventSinkHelpers = new ArrayList();
 			return;
 		}
@@ -38,11 +38,11 @@ namespace SongsDB {
 				}
 				
 				ISDBUISpinEditEvents_SinkHelper tmp_EventSink = new ISDBUISpinEditEvents_SinkHelper();
-				m_ConnectionPoint.Advise((Object) tmp_EventSink, out tmp_dwCookie);
+				m_ConnectionPoint.Advise(tmp_EventSink, out tmp_dwCookie);
 				// The cookie is stored on the sink so that remove can pass it to Unadvise later.
 				tmp_EventSink.m_dwCookie = tmp_dwCookie;
 				tmp_EventSink.m_OnChangeDelegate = A_1;
-				m_aEventSinkHelpers.Add((Object) tmp_EventSink);
+				m_aEventSinkHelpers.Add(tmp_EventSink);
 			}
 			finally {
 				Monitor.Exit(this);
@@ -68,7 +68,7 @@ namespace SongsDB {
 									// the list is now empty. The connection point is then released
 									// and the list is dropped, and the next add runs Init again.
 									if (tmp_Count == 1) {
-										Marshal.ReleaseComObject((Object) m_ConnectionPoint);
+										Marshal.ReleaseComObject(m_ConnectionPoint);
 										m_ConnectionPoint = null;
 										m_aEventSinkHelpers = null;
 									}

@@ -38,7 +38,7 @@ namespace SongsDB
 				138
 			});
 			this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out connectionPoint);
-			this.m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)connectionPoint;
+			this.m_ConnectionPoint = connectionPoint;
 			this.m_aEventSinkHelpers = new System.Collections.ArrayList();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -34,7 +34,7 @@ namespace SongsDB
    // The interface id names the tree-list event interface on the container; the result is used
    // without a null check, so a missing point fails at the first Advise.
    m_ConnectionPointContainer.FindConnectionPoint(ref riid, out connectionPoint);
-   m_ConnectionPoint = (IConnectionPoint)connectionPoint;
+   m_ConnectionPoint = connectionPoint;
    // Sinks for all four events share this one list, which is why each remove checks only its own
    // delegate field.
    m_aEventSinkHelpers = new ArrayList();

@@ -19,7 +19,7 @@ namespace SongsDB {
 			// Interface ID of the tree list item events source interface.
 			Guid tmp_uuid = new Guid(new Byte[] { 0x40, 0x22, 0xd0, 0x6a, 0x94, 0x8a, 0x3a, 0x4d, 0x9b, 0xd0, 0x0a, 0x0c, 0x34, 0x6f, 0x92, 0xb5 });
 			m_ConnectionPointContainer.FindConnectionPoint(ref tmp_uuid, out tmp_ConnectionPoint);
-			m_ConnectionPoint = (IConnectionPoint) tmp_ConnectionPoint;
+			m_ConnectionPoint = tmp_ConnectionPoint;
 			m_aEventSinkHelpers = new ArrayList();
 			return;
 		}

@@ -79,7 +79,7 @@ namespace Solbelia.Core
 		{
 			// Each half is byte-swapped and the halves exchanged; the 0xffff masks stop a negative
 			// short from sign-extending over the other half. E.g. 0x11223344 becomes 0x44332211.
-			return (((int)(Endian.SwapInt16((short)v)) & (int)0xffff) << 0x10)
+			return ((Endian.SwapInt16((short)v) & 0xffff) << 0x10)
 					 | (Endian.SwapInt16((short)(v >> 0x10)) & 0xffff);
 		}
 
@@ -94,7 +94,7 @@ namespace Solbelia.Core
 		private static Int64 SwapInt64(Int64 v) 
 		{
 			// Same scheme on 32-bit halves, masked with 0xffffffff for the same sign reason.
-			return (((long)(Endian.SwapInt32((int)v)) & 0xffffffffL) << 0x20) | (Endian.SwapInt32((int)(v >> 0x20)) & 0xffffffffL);
+			return ((Endian.SwapInt32((int)v) & 0xffffffffL) << 0x20) | (Endian.SwapInt32((int)(v >> 0x20)) & 0xffffffffL);
 		}
 
         [MethodImpl(MethodImplOptions.NoInlining)]
