@@ -9,7 +9,7 @@ namespace SongsDB
     // the providers' Init() look up. The DispIds are not in the files, so the runtime's own numbering applies.
 
 
-    [ComImport, Guid("ABF1895B-1032-45E1-A119-8926831F7167"), InterfaceType((short) 2), TypeLibType((short) 0x1000)]
+    [ComImport, Guid("ABF1895B-1032-45E1-A119-8926831F7167"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface ISDBApplicationEvents
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
@@ -180,7 +180,7 @@ namespace SongsDB
         void remove_OnCompletePlaybackEnd(ISDBApplicationEvents_OnCompletePlaybackEndEventHandler A_1);
     }
 
-    [ComImport, Guid("7AD7058D-2641-4DDC-8436-BEAA81A293FE"), InterfaceType((short) 2), TypeLibType((short) 0x1000)]
+    [ComImport, Guid("7AD7058D-2641-4DDC-8436-BEAA81A293FE"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface ISDBUICommonEvents
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
@@ -244,7 +244,7 @@ namespace SongsDB
         event ISDBUICommonEvents_OnKeyPressEventHandler OnKeyPress;
     }
 
-    [ComImport, Guid("17FD07A3-88C7-4604-AAAA-49A3565662BB"), InterfaceType((short) 2), TypeLibType((short) 0x1000)]
+    [ComImport, Guid("17FD07A3-88C7-4604-AAAA-49A3565662BB"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface ISDBTimerEvents
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
@@ -258,7 +258,7 @@ namespace SongsDB
         event ISDBTimerEvents_OnTimerEventHandler OnTimer;
     }
 
-    [ComImport, Guid("DDFEBCDA-7991-47F0-B3FF-6EAADACD05E2"), InterfaceType((short) 2), TypeLibType((short) 0x1000)]
+    [ComImport, Guid("DDFEBCDA-7991-47F0-B3FF-6EAADACD05E2"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface ISDBMenuItemEvents
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
@@ -272,7 +272,7 @@ namespace SongsDB
         event ISDBMenuItemEvents_OnClickEventHandler OnClick;
     }
 
-    [ComImport, Guid("4114837B-1B8C-43E9-9185-A3BC7BA40742"), InterfaceType((short) 2), TypeLibType((short) 0x1000)]
+    [ComImport, Guid("4114837B-1B8C-43E9-9185-A3BC7BA40742"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface ISDBTreeNodeEvents
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
@@ -353,7 +353,7 @@ namespace SongsDB
         void remove_OnNodeFocused(ISDBTreeNodeEvents_OnNodeFocusedEventHandler A_1);
     }
 
-    [ComImport, Guid("CB4BFF25-1F10-495B-812A-AE78FDC0A163"), InterfaceType((short) 2), TypeLibType((short) 0x1000)]
+    [ComImport, Guid("CB4BFF25-1F10-495B-812A-AE78FDC0A163"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface ISDBUIButtonEvents
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
@@ -368,7 +368,7 @@ namespace SongsDB
         void remove_OnClick(ISDBUIButtonEvents_OnClickEventHandler A_1);
     }
 
-    [ComImport, Guid("467E8FA3-AA2C-4828-A8B9-5AFE6C351E22"), InterfaceType((short) 2), TypeLibType((short) 0x1000)]
+    [ComImport, Guid("467E8FA3-AA2C-4828-A8B9-5AFE6C351E22"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface ISDBUIDockablePanelEvents
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
@@ -389,7 +389,7 @@ namespace SongsDB
         void remove_OnDockChanged(ISDBUIDockablePanelEvents_OnDockChangedEventHandler A_1);
     }
 
-    [ComImport, Guid("5D05EB93-3C97-4D3E-9567-449F08603E9F"), InterfaceType((short) 2), TypeLibType((short) 0x1000)]
+    [ComImport, Guid("5D05EB93-3C97-4D3E-9567-449F08603E9F"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface ISDBUIDropDownEvents
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
@@ -410,7 +410,7 @@ namespace SongsDB
         void remove_OnChange(ISDBUIDropDownEvents_OnChangeEventHandler A_1);
     }
 
-    [ComImport, Guid("2021D0EE-743F-48C2-9A71-2274D919A4B0"), InterfaceType((short) 2), TypeLibType((short) 0x1000)]
+    [ComImport, Guid("2021D0EE-743F-48C2-9A71-2274D919A4B0"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface ISDBUILabelEvents
     {
     }
@@ -419,7 +419,7 @@ namespace SongsDB
     {
     }
 
-    [ComImport, Guid("F0FAD6A4-58E1-4A77-B9D7-38BEBB7E94DB"), InterfaceType((short) 2), TypeLibType((short) 0x1000)]
+    [ComImport, Guid("F0FAD6A4-58E1-4A77-B9D7-38BEBB7E94DB"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface ISDBUIActiveXEvents
     {
     }
@@ -428,7 +428,7 @@ namespace SongsDB
     {
     }
 
-    [ComImport, Guid("77542E92-A4C7-4E9D-BAC6-27BFEDFF5066"), InterfaceType((short) 2), TypeLibType((short) 0x1000)]
+    [ComImport, Guid("77542E92-A4C7-4E9D-BAC6-27BFEDFF5066"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface ISDBUICheckBoxEvents
     {
     }
@@ -437,7 +437,7 @@ namespace SongsDB
     {
     }
 
-    [ComImport, Guid("DC3B33DB-6EB4-4572-B78D-F3A7DE19DA13"), InterfaceType((short) 2), TypeLibType((short) 0x1000)]
+    [ComImport, Guid("DC3B33DB-6EB4-4572-B78D-F3A7DE19DA13"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface ISDBUIGroupBoxEvents
     {
     }
@@ -446,7 +446,7 @@ namespace SongsDB
     {
     }
 
-    [ComImport, Guid("7B77283E-8D67-4345-8DD4-52A85FBCA77D"), InterfaceType((short) 2), TypeLibType((short) 0x1000)]
+    [ComImport, Guid("7B77283E-8D67-4345-8DD4-52A85FBCA77D"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface ISDBUIPanelEvents
     {
     }
@@ -455,7 +455,7 @@ namespace SongsDB
     {
     }
 
-    [ComImport, Guid("DFD15D10-15CB-4F67-A53B-2F566354A93B"), InterfaceType((short) 2), TypeLibType((short) 0x1000)]
+    [ComImport, Guid("DFD15D10-15CB-4F67-A53B-2F566354A93B"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface ISDBUIRadioButtonEvents
     {
     }
@@ -464,7 +464,7 @@ namespace SongsDB
     {
     }
 
-    [ComImport, Guid("A1B9F539-6A04-418F-97F2-BECEBAAC9B82"), InterfaceType((short) 2), TypeLibType((short) 0x1000)]
+    [ComImport, Guid("A1B9F539-6A04-418F-97F2-BECEBAAC9B82"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface ISDBUITranspPanelEvents
     {
     }
@@ -473,7 +473,7 @@ namespace SongsDB
     {
     }
 
-    [ComImport, Guid("6AD02240-8A94-4D3A-9BD0-0A0C346F92B5"), InterfaceType((short) 2), TypeLibType((short) 0x1000)]
+    [ComImport, Guid("6AD02240-8A94-4D3A-9BD0-0A0C346F92B5"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface ISDBUITreeListItemEvents
     {
     }

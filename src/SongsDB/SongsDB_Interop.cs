@@ -6,11 +6,11 @@ namespace SongsDB
     using System.Runtime.InteropServices;
 
     /// <summary>
-    /// Dispinterface (InterfaceType 2 = IDispatch only): the player raises these events through
+    /// Dispinterface (IDispatch only): the player raises these events through
     /// IDispatch::Invoke, so only the DispId values matter. Method order does not. Changing a
     /// DispId silently stops the matching handler from firing.
     /// </summary>
-    [ComImport, Guid("2AD694A2-A098-4CF6-A42B-0BA22BDC1742"), TypeLibType((short) 0x1000), InterfaceType((short) 2)]
+    [ComImport, Guid("2AD694A2-A098-4CF6-A42B-0BA22BDC1742"), TypeLibType(TypeLibTypeFlags.FDispatchable), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface ISDBUIEditEvents
     {
         /// <summary>
@@ -33,18 +33,18 @@ namespace SongsDB
     public delegate void ISDBUIEditEvents_OnKeyUpEventHandler([In, MarshalAs(UnmanagedType.IDispatch)] object Control, [In] int Key, [In] int Shift);
 
     /// <summary>
-    /// TypeLibType 0x1040 marks this interface dual and dispatchable, so early-bound calls go
+    /// FDispatchable and FDual mark this interface dual and dispatchable, so early-bound calls go
     /// through the vtable. Members must keep the type library's slot order, and methods must not be
     /// inserted, removed or reordered, or calls land on the wrong slot.
     /// </summary>
-    [ComImport, Guid("D91CA9B4-9849-43AA-BF9C-1C164F5DCC29"), TypeLibType((short) 0x1040)]
+    [ComImport, Guid("D91CA9B4-9849-43AA-BF9C-1C164F5DCC29"), TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual)]
     public interface ISDBUIForm
     {
         [DispId(0xc9), MethodImpl(MethodImplOptions.InternalCall)]
         int ShowModal();
     }
 
-    [ComImport, Guid("A3697E42-803E-43AD-A195-6DA916427674"), InterfaceType((short) 2), TypeLibType((short) 0x1000)]
+    [ComImport, Guid("A3697E42-803E-43AD-A195-6DA916427674"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface ISDBUIFormEvents
     {
         [DispId(0xc9), MethodImpl(MethodImplOptions.InternalCall)]
@@ -54,7 +54,7 @@ namespace SongsDB
     [ComVisible(false)]
     public delegate void ISDBUIFormEvents_OnCloseEventHandler([In, MarshalAs(UnmanagedType.IDispatch)] object Control);
 
-    [ComImport, Guid("ADA91410-DEEA-4F89-A32E-768D243712A7"), InterfaceType((short) 2), TypeLibType((short) 0x1000)]
+    [ComImport, Guid("ADA91410-DEEA-4F89-A32E-768D243712A7"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface ISDBUIListBoxEvents
     {
         [DispId(0xc9), MethodImpl(MethodImplOptions.InternalCall)]
@@ -69,7 +69,7 @@ namespace SongsDB
     /// (0xcb, 0xcf, 210, 0xd3, 0xdb) are not contiguous. The gaps are left as declared; do not
     /// renumber to close them.
     /// </summary>
-    [ComImport, Guid("012A5DF3-BB17-4ACD-9DFF-FCD7D8AA8338"), TypeLibType((short) 0x1040)]
+    [ComImport, Guid("012A5DF3-BB17-4ACD-9DFF-FCD7D8AA8338"), TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual)]
     public interface ISDBUIMaskEdit
     {
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0xcb)]
@@ -84,7 +84,7 @@ namespace SongsDB
         void MaskHelpPreset([In] int ID);
     }
 
-    [ComImport, Guid("4A618A57-C77D-409C-AD6E-17C7CD75356D"), InterfaceType((short) 2), TypeLibType((short) 0x1000)]
+    [ComImport, Guid("4A618A57-C77D-409C-AD6E-17C7CD75356D"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface ISDBUIMaskEditEvents
     {
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0xca)]
@@ -94,7 +94,7 @@ namespace SongsDB
     [ComVisible(false)]
     public delegate void ISDBUIMaskEditEvents_OnChangeEventHandler([In, MarshalAs(UnmanagedType.IDispatch)] object Control);
 
-    [ComImport, Guid("7F27FAD1-BCD3-49E6-A77F-4B8060FCBF7F"), InterfaceType((short) 2), TypeLibType((short) 0x1000)]
+    [ComImport, Guid("7F27FAD1-BCD3-49E6-A77F-4B8060FCBF7F"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface ISDBUIMultiLineEditEvents
     {
         [DispId(0xc9), MethodImpl(MethodImplOptions.InternalCall)]
@@ -104,7 +104,7 @@ namespace SongsDB
     [ComVisible(false)]
     public delegate void ISDBUIMultiLineEditEvents_OnChangeEventHandler([In, MarshalAs(UnmanagedType.IDispatch)] object Control);
 
-    [ComImport, Guid("FAE608F3-9CC5-4A5A-9C9F-5E4C8B63A64E"), InterfaceType((short) 2), TypeLibType((short) 0x1000)]
+    [ComImport, Guid("FAE608F3-9CC5-4A5A-9C9F-5E4C8B63A64E"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface ISDBUISpinEditEvents
     {
         [DispId(0xc9), MethodImpl(MethodImplOptions.InternalCall)]
@@ -114,7 +114,7 @@ namespace SongsDB
     [ComVisible(false)]
     public delegate void ISDBUISpinEditEvents_OnChangeEventHandler([In, MarshalAs(UnmanagedType.IDispatch)] object Control);
 
-    [ComImport, Guid("9E1F7ECF-4BFB-4586-A19D-62D1D54D9F8A"), InterfaceType((short) 2), TypeLibType((short) 0x1000)]
+    [ComImport, Guid("9E1F7ECF-4BFB-4586-A19D-62D1D54D9F8A"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface ISDBUITrackBarEvents
     {
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0xc9)]
@@ -129,7 +129,7 @@ namespace SongsDB
     /// SDBUITreeListItem as a COM interface pointer (UnmanagedType.Interface), not as IDispatch,
     /// unlike the Control arguments of the edit events.
     /// </summary>
-    [ComImport, Guid("DE7D4489-2657-45CD-919C-AF5889E3228B"), TypeLibType((short) 0x1040)]
+    [ComImport, Guid("DE7D4489-2657-45CD-919C-AF5889E3228B"), TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual)]
     public interface ISDBUITreeList
     {
         [return: MarshalAs(UnmanagedType.Interface)]
@@ -143,7 +143,7 @@ namespace SongsDB
         void HeaderAddColumn([In, MarshalAs(UnmanagedType.BStr)] string Caption);
     }
 
-    [ComImport, Guid("EC60F9A9-C28B-4C1B-AACF-FBF76576E88F"), TypeLibType((short) 0x1000), InterfaceType((short) 2)]
+    [ComImport, Guid("EC60F9A9-C28B-4C1B-AACF-FBF76576E88F"), TypeLibType(TypeLibTypeFlags.FDispatchable), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface ISDBUITreeListEvents
     {
         /// <summary>
@@ -180,7 +180,7 @@ namespace SongsDB
     /// Dual interface: keep the declaration order. The DispIds skip from 202 to 0xcd (205), and
     /// that gap must stay as declared.
     /// </summary>
-    [ComImport, Guid("CD78FB7F-CBEB-4301-B97E-BE4466A05FED"), TypeLibType((short) 0x1040)]
+    [ComImport, Guid("CD78FB7F-CBEB-4301-B97E-BE4466A05FED"), TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual)]
     public interface ISDBWebSearch
     {
         [DispId(0xc9), MethodImpl(MethodImplOptions.InternalCall)]
@@ -194,11 +194,11 @@ namespace SongsDB
     }
 
     /// <summary>
-    /// Coclass wrapper. TypeLibType 2 marks it creatable, and ClassInterfaceType.None means no
+    /// Coclass wrapper. FCanCreate marks it creatable, and ClassInterfaceType.None means no
     /// class interface is generated. Calls go through the implemented interfaces, so each extern
     /// member's DispId must equal the one on its interface.
     /// </summary>
-    [Guid("CBD2D647-2951-4B6B-9E4F-9F86460DFD5E"), ClassInterface(ClassInterfaceType.None), ComImport, TypeLibType((short) 2)]
+    [Guid("CBD2D647-2951-4B6B-9E4F-9F86460DFD5E"), ClassInterface(ClassInterfaceType.None), ComImport, TypeLibType(TypeLibTypeFlags.FCanCreate)]
     public class SDBAlbumArtListClass : ISDBAlbumArtList, SDBAlbumArtList
     {
         /// <summary>
@@ -213,7 +213,7 @@ namespace SongsDB
         public virtual extern SDBAlbumArtItem this[int Index] { [MethodImpl(MethodImplOptions.InternalCall)] get; }
     }
 
-    [Guid("DE84FCEF-2C39-4379-AAF9-6C4A24F546F7"), TypeLibType((short) 2), ClassInterface(ClassInterfaceType.None), ComImport]
+    [Guid("DE84FCEF-2C39-4379-AAF9-6C4A24F546F7"), TypeLibType(TypeLibTypeFlags.FCanCreate), ClassInterface(ClassInterfaceType.None), ComImport]
     public class SDBAlbumClass : ISDBAlbum, SDBAlbum
     {
         /// <summary>
@@ -225,7 +225,7 @@ namespace SongsDB
         public virtual extern int ID { [MethodImpl(MethodImplOptions.InternalCall)] get; }
     }
 
-    [TypeLibType((short) 2), ComImport, ClassInterface(ClassInterfaceType.None), Guid("5191CAFF-A745-4FE5-A192-767CF809823D")]
+    [TypeLibType(TypeLibTypeFlags.FCanCreate), ComImport, ClassInterface(ClassInterfaceType.None), Guid("5191CAFF-A745-4FE5-A192-767CF809823D")]
     public class SDBAlbumsClass : ISDBAlbums, SDBAlbums
     {
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0xc9)]
@@ -234,7 +234,7 @@ namespace SongsDB
         public virtual extern void SortByArtist();
     }
 
-    [TypeLibType((short) 2), Guid("678D2B8C-D4FA-4087-97E2-9E6CAA10322F"), ComImport, ClassInterface(ClassInterfaceType.None)]
+    [TypeLibType(TypeLibTypeFlags.FCanCreate), Guid("678D2B8C-D4FA-4087-97E2-9E6CAA10322F"), ComImport, ClassInterface(ClassInterfaceType.None)]
     public class SDBArtistClass : ISDBArtist, SDBArtist
     {
         [MethodImpl(MethodImplOptions.InternalCall), DispId(5)]
@@ -242,14 +242,14 @@ namespace SongsDB
         public virtual extern int ID { [MethodImpl(MethodImplOptions.InternalCall)] get; }
     }
 
-    [ComImport, ClassInterface(ClassInterfaceType.None), Guid("D3823CB6-635D-40B9-8744-E6621A13815A"), TypeLibType((short) 2)]
+    [ComImport, ClassInterface(ClassInterfaceType.None), Guid("D3823CB6-635D-40B9-8744-E6621A13815A"), TypeLibType(TypeLibTypeFlags.FCanCreate)]
     public class SDBArtistsClass : ISDBArtists, SDBArtists
     {
         [DispId(0xc9), MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Sort();
     }
 
-    [Guid("BEB50AAC-4796-44DC-ABCE-A017CC85489E"), ClassInterface(ClassInterfaceType.None), ComImport, TypeLibType((short) 2)]
+    [Guid("BEB50AAC-4796-44DC-ABCE-A017CC85489E"), ClassInterface(ClassInterfaceType.None), ComImport, TypeLibType(TypeLibTypeFlags.FCanCreate)]
     public class SDBCommonDialogClass : ISDBCommonDialog, SDBCommonDialog
     {
         /// <summary>
