@@ -47,17 +47,17 @@ internal sealed partial class ISDBMenuItemEvents_EventProvider : ISDBMenuItemEve
 
         // Each subscribed handler gets its own sink helper and its own Advise, so the host holds
         // one connection per handler rather than one multicast delegate.
-        ISDBMenuItemEvents_SinkHelper ISDBMenuItemEvents_SinkHelper = new ISDBMenuItemEvents_SinkHelper();
+        ISDBMenuItemEvents_SinkHelper sinkHelper = new ISDBMenuItemEvents_SinkHelper();
         int pdwCookie = 0;
 
-        m_ConnectionPoint.Advise(ISDBMenuItemEvents_SinkHelper, out pdwCookie);
+        m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
 
         // The cookie from Advise is kept on the helper because Unadvise needs it to disconnect
         // exactly this sink later.
-        ISDBMenuItemEvents_SinkHelper.m_dwCookie = pdwCookie;
-        ISDBMenuItemEvents_SinkHelper.m_OnClickDelegate = value;
+        sinkHelper.m_dwCookie = pdwCookie;
+        sinkHelper.m_OnClickDelegate = value;
 
-        m_aEventSinkHelpers.Add(ISDBMenuItemEvents_SinkHelper);
+        m_aEventSinkHelpers.Add(sinkHelper);
       }
       finally {
         Monitor.Exit(this);
@@ -72,13 +72,13 @@ internal sealed partial class ISDBMenuItemEvents_EventProvider : ISDBMenuItemEve
           int count = m_aEventSinkHelpers.Count;
 
           for (int i=0; i < count; i++) {
-            ISDBMenuItemEvents_SinkHelper ISDBMenuItemEvents_SinkHelper = (ISDBMenuItemEvents_SinkHelper) m_aEventSinkHelpers[i];
+            ISDBMenuItemEvents_SinkHelper sinkHelper = (ISDBMenuItemEvents_SinkHelper) m_aEventSinkHelpers[i];
 
             // Removes only the first helper whose delegate equals the handler, so a handler added
             // twice has to be removed twice.
-            if (ISDBMenuItemEvents_SinkHelper.m_OnClickDelegate != null && ISDBMenuItemEvents_SinkHelper.m_OnClickDelegate.Equals(value)) {
+            if (sinkHelper.m_OnClickDelegate != null && sinkHelper.m_OnClickDelegate.Equals(value)) {
               m_aEventSinkHelpers.RemoveAt(i);
-              m_ConnectionPoint.Unadvise(ISDBMenuItemEvents_SinkHelper.m_dwCookie);
+              m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
               // The count was taken before RemoveAt, so 1 means the list is now empty. Releasing
               // the connection point then lets the next add start again from Init.
               if (count == 1) {

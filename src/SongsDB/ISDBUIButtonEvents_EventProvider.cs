@@ -45,14 +45,14 @@ namespace SongsDB
     {
      Init();
     }
-    global::SongsDB.ISDBUIButtonEvents_SinkHelper iSDBUIButtonEvents_SinkHelper = new global::SongsDB.ISDBUIButtonEvents_SinkHelper();
+    global::SongsDB.ISDBUIButtonEvents_SinkHelper sinkHelper = new global::SongsDB.ISDBUIButtonEvents_SinkHelper();
     int cookie = 0;
     // The cookie from Advise is the only key Unadvise accepts, so it is kept on the sink that will
     // be removed.
-    m_ConnectionPoint.Advise(iSDBUIButtonEvents_SinkHelper, out cookie);
-    iSDBUIButtonEvents_SinkHelper.m_dwCookie = cookie;
-    iSDBUIButtonEvents_SinkHelper.m_OnClickDelegate = A_1;
-    m_aEventSinkHelpers.Add(iSDBUIButtonEvents_SinkHelper);
+    m_ConnectionPoint.Advise(sinkHelper, out cookie);
+    sinkHelper.m_dwCookie = cookie;
+    sinkHelper.m_OnClickDelegate = A_1;
+    m_aEventSinkHelpers.Add(sinkHelper);
    }
    finally
    {
@@ -76,13 +76,13 @@ namespace SongsDB
     {
      return;
     }
-    global::SongsDB.ISDBUIButtonEvents_SinkHelper iSDBUIButtonEvents_SinkHelper;
+    global::SongsDB.ISDBUIButtonEvents_SinkHelper sinkHelper;
     while (true)
     {
-     iSDBUIButtonEvents_SinkHelper = (global::SongsDB.ISDBUIButtonEvents_SinkHelper)m_aEventSinkHelpers[index];
+     sinkHelper = (global::SongsDB.ISDBUIButtonEvents_SinkHelper)m_aEventSinkHelpers[index];
      // Delegate equality decides the match, so a new delegate over the same method and target also
      // removes the first such sink.
-     if (iSDBUIButtonEvents_SinkHelper.m_OnClickDelegate != null && iSDBUIButtonEvents_SinkHelper.m_OnClickDelegate.Equals(A_1))
+     if (sinkHelper.m_OnClickDelegate != null && sinkHelper.m_OnClickDelegate.Equals(A_1))
      {
       break;
      }
@@ -93,7 +93,7 @@ namespace SongsDB
      }
     }
     m_aEventSinkHelpers.RemoveAt(index);
-    m_ConnectionPoint.Unadvise(iSDBUIButtonEvents_SinkHelper.m_dwCookie);
+    m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
     // Checks the count taken before RemoveAt; the last removal releases the COM connection point
     // and drops the list, and a later add starts over through Init.
     if (count <= 1)

@@ -57,18 +57,18 @@ namespace SongsDB
 				{
 					this.Init();
 				}
-				ISDBUIMultiLineEditEvents_SinkHelper iSDBUIMultiLineEditEvents_SinkHelper = new ISDBUIMultiLineEditEvents_SinkHelper();
+				ISDBUIMultiLineEditEvents_SinkHelper sinkHelper = new ISDBUIMultiLineEditEvents_SinkHelper();
 				int pdwCookie = 0;
 				// Advise runs before the delegate is attached, so an event raised in between
 				// reaches a helper whose delegate is still null and is dropped by the null check
 				// in OnChange.
-				this.m_ConnectionPoint.Advise(iSDBUIMultiLineEditEvents_SinkHelper, out pdwCookie);
-				iSDBUIMultiLineEditEvents_SinkHelper.m_dwCookie = pdwCookie;
+				this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
+				sinkHelper.m_dwCookie = pdwCookie;
 				// Each add call gets its own helper and its own cookie, so the combined delegate
 				// here always holds exactly one handler; that is what lets remove match it with
 				// Equals.
-				iSDBUIMultiLineEditEvents_SinkHelper.m_OnChangeDelegate = (ISDBUIMultiLineEditEvents_OnChangeEventHandler)Delegate.Combine(iSDBUIMultiLineEditEvents_SinkHelper.m_OnChangeDelegate, A_1);
-				this.m_aEventSinkHelpers.Add(iSDBUIMultiLineEditEvents_SinkHelper);
+				sinkHelper.m_OnChangeDelegate = (ISDBUIMultiLineEditEvents_OnChangeEventHandler)Delegate.Combine(sinkHelper.m_OnChangeDelegate, A_1);
+				this.m_aEventSinkHelpers.Add(sinkHelper);
 			}
 			finally
 			{
@@ -91,17 +91,17 @@ namespace SongsDB
 					{
 						while (true)
 						{
-							ISDBUIMultiLineEditEvents_SinkHelper iSDBUIMultiLineEditEvents_SinkHelper = (ISDBUIMultiLineEditEvents_SinkHelper)this.m_aEventSinkHelpers[i];
+							ISDBUIMultiLineEditEvents_SinkHelper sinkHelper = (ISDBUIMultiLineEditEvents_SinkHelper)this.m_aEventSinkHelpers[i];
 							// Only the first helper whose delegate equals the handler is removed;
 							// a handler added twice has two helpers and needs two remove calls to
 							// stop both.
-							if (iSDBUIMultiLineEditEvents_SinkHelper.m_OnChangeDelegate != null && iSDBUIMultiLineEditEvents_SinkHelper.m_OnChangeDelegate.Equals(A_1))
+							if (sinkHelper.m_OnChangeDelegate != null && sinkHelper.m_OnChangeDelegate.Equals(A_1))
 							{
 								// The helper leaves the list before Unadvise runs, so if Unadvise
 								// throws the handler is already gone from this provider's
 								// bookkeeping and a second remove call will not find it.
 								this.m_aEventSinkHelpers.RemoveAt(i);
-								this.m_ConnectionPoint.Unadvise(iSDBUIMultiLineEditEvents_SinkHelper.m_dwCookie);
+								this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 								// count was read before RemoveAt, so 1 here means the list is now
 								// empty; the connection point is then released and both fields
 								// cleared, and the next add call runs Init again.

@@ -51,12 +51,12 @@ namespace SongsDB
 				{
 					this.Init();
 				}
-				ISDBUITrackBarEvents_SinkHelper iSDBUITrackBarEvents_SinkHelper = new ISDBUITrackBarEvents_SinkHelper();
+				ISDBUITrackBarEvents_SinkHelper sinkHelper = new ISDBUITrackBarEvents_SinkHelper();
 				int pdwCookie = 0;
-				this.m_ConnectionPoint.Advise(iSDBUITrackBarEvents_SinkHelper, out pdwCookie);
-				iSDBUITrackBarEvents_SinkHelper.m_dwCookie = pdwCookie;
-				iSDBUITrackBarEvents_SinkHelper.m_OnChangeDelegate = (ISDBUITrackBarEvents_OnChangeEventHandler)Delegate.Combine(iSDBUITrackBarEvents_SinkHelper.m_OnChangeDelegate, A_1);
-				this.m_aEventSinkHelpers.Add(iSDBUITrackBarEvents_SinkHelper);
+				this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
+				sinkHelper.m_dwCookie = pdwCookie;
+				sinkHelper.m_OnChangeDelegate = (ISDBUITrackBarEvents_OnChangeEventHandler)Delegate.Combine(sinkHelper.m_OnChangeDelegate, A_1);
+				this.m_aEventSinkHelpers.Add(sinkHelper);
 			}
 			finally
 			{
@@ -77,11 +77,11 @@ namespace SongsDB
 					{
 						while (true)
 						{
-							ISDBUITrackBarEvents_SinkHelper iSDBUITrackBarEvents_SinkHelper = (ISDBUITrackBarEvents_SinkHelper)this.m_aEventSinkHelpers[i];
-							if (iSDBUITrackBarEvents_SinkHelper.m_OnChangeDelegate != null && iSDBUITrackBarEvents_SinkHelper.m_OnChangeDelegate.Equals(A_1))
+							ISDBUITrackBarEvents_SinkHelper sinkHelper = (ISDBUITrackBarEvents_SinkHelper)this.m_aEventSinkHelpers[i];
+							if (sinkHelper.m_OnChangeDelegate != null && sinkHelper.m_OnChangeDelegate.Equals(A_1))
 							{
 								this.m_aEventSinkHelpers.RemoveAt(i);
-								this.m_ConnectionPoint.Unadvise(iSDBUITrackBarEvents_SinkHelper.m_dwCookie);
+								this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 								// count is the size before RemoveAt, so 1 means this was the last
 								// helper.
 								if (count == 1)

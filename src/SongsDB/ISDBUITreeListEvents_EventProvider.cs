@@ -52,14 +52,14 @@ namespace SongsDB
     {
      Init();
     }
-    global::SongsDB.ISDBUITreeListEvents_SinkHelper iSDBUITreeListEvents_SinkHelper = new global::SongsDB.ISDBUITreeListEvents_SinkHelper();
+    global::SongsDB.ISDBUITreeListEvents_SinkHelper sinkHelper = new global::SongsDB.ISDBUITreeListEvents_SinkHelper();
     int cookie = 0;
     // Advise comes before the handler is stored; if it throws, the sink is never added, and no
     // handler is left registered.
-    m_ConnectionPoint.Advise(iSDBUITreeListEvents_SinkHelper, out cookie);
-    iSDBUITreeListEvents_SinkHelper.m_dwCookie = cookie;
-    iSDBUITreeListEvents_SinkHelper.m_OnGetTextDelegate = A_1;
-    m_aEventSinkHelpers.Add(iSDBUITreeListEvents_SinkHelper);
+    m_ConnectionPoint.Advise(sinkHelper, out cookie);
+    sinkHelper.m_dwCookie = cookie;
+    sinkHelper.m_OnGetTextDelegate = A_1;
+    m_aEventSinkHelpers.Add(sinkHelper);
    }
    finally
    {
@@ -85,13 +85,13 @@ namespace SongsDB
     {
      return;
     }
-    global::SongsDB.ISDBUITreeListEvents_SinkHelper iSDBUITreeListEvents_SinkHelper;
+    global::SongsDB.ISDBUITreeListEvents_SinkHelper sinkHelper;
     while (true)
     {
-     iSDBUITreeListEvents_SinkHelper = (global::SongsDB.ISDBUITreeListEvents_SinkHelper)m_aEventSinkHelpers[index];
+     sinkHelper = (global::SongsDB.ISDBUITreeListEvents_SinkHelper)m_aEventSinkHelpers[index];
      // Only the first matching sink is removed, so a handler added twice needs two removes. A
      // handler that was never added leaves everything unchanged.
-     if (iSDBUITreeListEvents_SinkHelper.m_OnGetTextDelegate != null && iSDBUITreeListEvents_SinkHelper.m_OnGetTextDelegate.Equals(A_1))
+     if (sinkHelper.m_OnGetTextDelegate != null && sinkHelper.m_OnGetTextDelegate.Equals(A_1))
      {
       break;
      }
@@ -104,7 +104,7 @@ namespace SongsDB
     // The sink leaves the list before Unadvise, so if Unadvise throws the sink is still gone from
     // the list.
     m_aEventSinkHelpers.RemoveAt(index);
-    m_ConnectionPoint.Unadvise(iSDBUITreeListEvents_SinkHelper.m_dwCookie);
+    m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
     // count was read before RemoveAt, so 1 here means the list is now empty. Example: with one
     // sink, count is 1, and the point is released and nulled so the next add runs Init again.
     if (count <= 1)
@@ -130,12 +130,12 @@ namespace SongsDB
     {
      Init();
     }
-    global::SongsDB.ISDBUITreeListEvents_SinkHelper iSDBUITreeListEvents_SinkHelper = new global::SongsDB.ISDBUITreeListEvents_SinkHelper();
+    global::SongsDB.ISDBUITreeListEvents_SinkHelper sinkHelper = new global::SongsDB.ISDBUITreeListEvents_SinkHelper();
     int cookie = 0;
-    m_ConnectionPoint.Advise(iSDBUITreeListEvents_SinkHelper, out cookie);
-    iSDBUITreeListEvents_SinkHelper.m_dwCookie = cookie;
-    iSDBUITreeListEvents_SinkHelper.m_OnFocusChangedDelegate = A_1;
-    m_aEventSinkHelpers.Add(iSDBUITreeListEvents_SinkHelper);
+    m_ConnectionPoint.Advise(sinkHelper, out cookie);
+    sinkHelper.m_dwCookie = cookie;
+    sinkHelper.m_OnFocusChangedDelegate = A_1;
+    m_aEventSinkHelpers.Add(sinkHelper);
    }
    finally
    {
@@ -159,11 +159,11 @@ namespace SongsDB
     {
      return;
     }
-    global::SongsDB.ISDBUITreeListEvents_SinkHelper iSDBUITreeListEvents_SinkHelper;
+    global::SongsDB.ISDBUITreeListEvents_SinkHelper sinkHelper;
     while (true)
     {
-     iSDBUITreeListEvents_SinkHelper = (global::SongsDB.ISDBUITreeListEvents_SinkHelper)m_aEventSinkHelpers[index];
-     if (iSDBUITreeListEvents_SinkHelper.m_OnFocusChangedDelegate != null && iSDBUITreeListEvents_SinkHelper.m_OnFocusChangedDelegate.Equals(A_1))
+     sinkHelper = (global::SongsDB.ISDBUITreeListEvents_SinkHelper)m_aEventSinkHelpers[index];
+     if (sinkHelper.m_OnFocusChangedDelegate != null && sinkHelper.m_OnFocusChangedDelegate.Equals(A_1))
      {
       break;
      }
@@ -174,7 +174,7 @@ namespace SongsDB
      }
     }
     m_aEventSinkHelpers.RemoveAt(index);
-    m_ConnectionPoint.Unadvise(iSDBUITreeListEvents_SinkHelper.m_dwCookie);
+    m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
     if (count <= 1)
     {
      Marshal.ReleaseComObject(m_ConnectionPoint);
@@ -198,12 +198,12 @@ namespace SongsDB
     {
      Init();
     }
-    global::SongsDB.ISDBUITreeListEvents_SinkHelper iSDBUITreeListEvents_SinkHelper = new global::SongsDB.ISDBUITreeListEvents_SinkHelper();
+    global::SongsDB.ISDBUITreeListEvents_SinkHelper sinkHelper = new global::SongsDB.ISDBUITreeListEvents_SinkHelper();
     int cookie = 0;
-    m_ConnectionPoint.Advise(iSDBUITreeListEvents_SinkHelper, out cookie);
-    iSDBUITreeListEvents_SinkHelper.m_dwCookie = cookie;
-    iSDBUITreeListEvents_SinkHelper.m_OnExpandingDelegate = A_1;
-    m_aEventSinkHelpers.Add(iSDBUITreeListEvents_SinkHelper);
+    m_ConnectionPoint.Advise(sinkHelper, out cookie);
+    sinkHelper.m_dwCookie = cookie;
+    sinkHelper.m_OnExpandingDelegate = A_1;
+    m_aEventSinkHelpers.Add(sinkHelper);
    }
    finally
    {
@@ -227,11 +227,11 @@ namespace SongsDB
     {
      return;
     }
-    global::SongsDB.ISDBUITreeListEvents_SinkHelper iSDBUITreeListEvents_SinkHelper;
+    global::SongsDB.ISDBUITreeListEvents_SinkHelper sinkHelper;
     while (true)
     {
-     iSDBUITreeListEvents_SinkHelper = (global::SongsDB.ISDBUITreeListEvents_SinkHelper)m_aEventSinkHelpers[index];
-     if (iSDBUITreeListEvents_SinkHelper.m_OnExpandingDelegate != null && iSDBUITreeListEvents_SinkHelper.m_OnExpandingDelegate.Equals(A_1))
+     sinkHelper = (global::SongsDB.ISDBUITreeListEvents_SinkHelper)m_aEventSinkHelpers[index];
+     if (sinkHelper.m_OnExpandingDelegate != null && sinkHelper.m_OnExpandingDelegate.Equals(A_1))
      {
       break;
      }
@@ -242,7 +242,7 @@ namespace SongsDB
      }
     }
     m_aEventSinkHelpers.RemoveAt(index);
-    m_ConnectionPoint.Unadvise(iSDBUITreeListEvents_SinkHelper.m_dwCookie);
+    m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
     if (count <= 1)
     {
      Marshal.ReleaseComObject(m_ConnectionPoint);
@@ -266,12 +266,12 @@ namespace SongsDB
     {
      Init();
     }
-    global::SongsDB.ISDBUITreeListEvents_SinkHelper iSDBUITreeListEvents_SinkHelper = new global::SongsDB.ISDBUITreeListEvents_SinkHelper();
+    global::SongsDB.ISDBUITreeListEvents_SinkHelper sinkHelper = new global::SongsDB.ISDBUITreeListEvents_SinkHelper();
     int cookie = 0;
-    m_ConnectionPoint.Advise(iSDBUITreeListEvents_SinkHelper, out cookie);
-    iSDBUITreeListEvents_SinkHelper.m_dwCookie = cookie;
-    iSDBUITreeListEvents_SinkHelper.m_OnCheckedDelegate = A_1;
-    m_aEventSinkHelpers.Add(iSDBUITreeListEvents_SinkHelper);
+    m_ConnectionPoint.Advise(sinkHelper, out cookie);
+    sinkHelper.m_dwCookie = cookie;
+    sinkHelper.m_OnCheckedDelegate = A_1;
+    m_aEventSinkHelpers.Add(sinkHelper);
    }
    finally
    {
@@ -295,11 +295,11 @@ namespace SongsDB
     {
      return;
     }
-    global::SongsDB.ISDBUITreeListEvents_SinkHelper iSDBUITreeListEvents_SinkHelper;
+    global::SongsDB.ISDBUITreeListEvents_SinkHelper sinkHelper;
     while (true)
     {
-     iSDBUITreeListEvents_SinkHelper = (global::SongsDB.ISDBUITreeListEvents_SinkHelper)m_aEventSinkHelpers[index];
-     if (iSDBUITreeListEvents_SinkHelper.m_OnCheckedDelegate != null && iSDBUITreeListEvents_SinkHelper.m_OnCheckedDelegate.Equals(A_1))
+     sinkHelper = (global::SongsDB.ISDBUITreeListEvents_SinkHelper)m_aEventSinkHelpers[index];
+     if (sinkHelper.m_OnCheckedDelegate != null && sinkHelper.m_OnCheckedDelegate.Equals(A_1))
      {
       break;
      }
@@ -310,7 +310,7 @@ namespace SongsDB
      }
     }
     m_aEventSinkHelpers.RemoveAt(index);
-    m_ConnectionPoint.Unadvise(iSDBUITreeListEvents_SinkHelper.m_dwCookie);
+    m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
     if (count <= 1)
     {
      Marshal.ReleaseComObject(m_ConnectionPoint);
