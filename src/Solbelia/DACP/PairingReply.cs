@@ -36,8 +36,8 @@ namespace Solbelia.DACP {
 			}
 
 			// check it!
-			string mlog = Encoding.ASCII.GetString(data, 0, 4);
-			if (mlog != "cmpa") {
+			string containerTag = Encoding.ASCII.GetString(data, 0, 4);
+			if (containerTag != "cmpa") {
 				throw new ArgumentException("data didn't contain the expected data about what section we were receiving", "data");
 			}
 

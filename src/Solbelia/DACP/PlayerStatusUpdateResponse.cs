@@ -143,13 +143,13 @@ namespace Solbelia.DACP{
         DACPResponse.StreamInteger(bw, "caas", this.Caas);
         DACPResponse.StreamInteger(bw, "caar", this.Caar);
 
-        int[] caps = new int[4];
-        caps[0] = this.CurrentDatabase;
-        caps[1] = this.CurrentPlaylist;
-        caps[2] = this.CurrentPlaylistTrack;
-        caps[3] = this.CurrentTrack;
+        int[] capr = new int[4];
+        capr[0] = this.CurrentDatabase;
+        capr[1] = this.CurrentPlaylist;
+        capr[2] = this.CurrentPlaylistTrack;
+        capr[3] = this.CurrentTrack;
 
-        DACPResponse.StreamIntArray(bw, "capr", caps);
+        DACPResponse.StreamIntArray(bw, "capr", capr);
         DACPResponse.StreamString(bw, "cann", this.Cann);
         DACPResponse.StreamString(bw, "cana", this.Cana);
         DACPResponse.StreamString(bw, "canl", this.Canl);

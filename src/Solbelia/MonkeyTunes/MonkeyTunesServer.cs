@@ -294,15 +294,15 @@ namespace Solbelia.MonkeyTunes
             bool value = (currentNode.CustomNodeId == MENU_MONKEYTUNES);
 
             // set our menu items and visibility
-            SDBMenuItem menuItem = (SDBMenuItem) MediaMonkey.@Objects[MENU_VIEW_LOG];
+            SDBMenuItem menuItem = (SDBMenuItem) MediaMonkey.Objects[MENU_VIEW_LOG];
             menuItem.Visible = value;
-            menuItem = (SDBMenuItem) MediaMonkey.@Objects[MENU_REFRESH_CACHE];
+            menuItem = (SDBMenuItem) MediaMonkey.Objects[MENU_REFRESH_CACHE];
             menuItem.Visible = value;
-            menuItem = (SDBMenuItem) MediaMonkey.@Objects[MENU_SUPPORT];
+            menuItem = (SDBMenuItem) MediaMonkey.Objects[MENU_SUPPORT];
             menuItem.Visible = value;
-            menuItem = (SDBMenuItem) MediaMonkey.@Objects[MENU_WEBSITE];
+            menuItem = (SDBMenuItem) MediaMonkey.Objects[MENU_WEBSITE];
             menuItem.Visible = value;
-            menuItem = (SDBMenuItem) MediaMonkey.@Objects[MENU_ABOUT];
+            menuItem = (SDBMenuItem) MediaMonkey.Objects[MENU_ABOUT];
             menuItem.Visible = value;
         }
 
@@ -1416,10 +1416,10 @@ namespace Solbelia.MonkeyTunes
             TracksResponse response = new TracksResponse(request);
             try
             {
-                string uri = response.QueryParams["type"];
-                LOG.DebugFormat("GetTracks uri ={0}", uri);
-                if ((uri != null) && (uri.StartsWith(@"movies") ||
-                    uri.StartsWith(@"videos") || uri.StartsWith(@"tvshow")))
+                string type = response.QueryParams["type"];
+                LOG.DebugFormat("GetTracks type ={0}", type);
+                if ((type != null) && (type.StartsWith(@"movies") ||
+                    type.StartsWith(@"videos") || type.StartsWith(@"tvshow")))
                 {
                     LOG.Warn("GetTracks ignoring Video request!");
                 }
